@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TromboneTextureRefs : MonoBehaviour
+{
+    public Material[] trombmaterials = new Material[8];
+
+
+}
