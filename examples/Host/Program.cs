@@ -103,6 +103,10 @@ public static class Host
 			{
 				if (!string.IsNullOrEmpty(text.text)) Console.WriteLine(text.name + ": " + text.text);
 			}
+			foreach (TextMesh mesh in Engine.findAll<TextMesh>())
+			{
+				if (!string.IsNullOrEmpty(mesh.text)) Console.WriteLine(mesh.name + ": " + mesh.text);
+			}
 			break;
 		default:
 			throw new ArgumentException("unknown command: " + words[0]);

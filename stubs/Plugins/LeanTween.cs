@@ -249,8 +249,10 @@ public class LeanTween : MonoBehaviour
 	static LTDescr tweenAlpha(GameObject go, float to, float time)
 	{
 		Graphic g = go.GetComponent<Graphic>();
-		if (g == null) return tweenFloat(go, () => 1f, a => { }, to, time);
-		return tweenFloat(go, () => g.color.a, a => g.color = new Color(g.color.r, g.color.g, g.color.b, a), to, time);
+		SpriteRenderer sr = go.GetComponent<Renderer>() as SpriteRenderer;
+		if (g != null) return tweenFloat(go, () => g.color.a, a => g.color = new Color(g.color.r, g.color.g, g.color.b, a), to, time);
+		if (sr != null) return tweenFloat(go, () => sr.color.a, a => sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, a), to, time);
+		return tweenFloat(go, () => 1f, a => { }, to, time);
 	}
 
 	public static LTDescr alpha(GameObject go, float to, float time) { return tweenAlpha(go, to, time); }

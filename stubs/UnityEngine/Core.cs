@@ -116,6 +116,10 @@ namespace UnityEngine
 	public static class Cursor
 	{
 		public static bool visible = true;
+
+		public static Texture2D texture;
+
+		public static void SetCursor(Texture2D t, Vector2 hotspot, CursorMode mode) { texture = t; }
 	}
 
 	public class AsyncOperation : YieldInstruction

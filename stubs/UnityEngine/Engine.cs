@@ -348,9 +348,7 @@ namespace UnityEngine
 
 		static Component placeIntoScene(Type t)
 		{
-			GameObject holder = new GameObject(t.Name + " (scene)") { placeholder = true };
-			GameObject obj = new GameObject(t.Name) { placeholder = true };
-			obj.transform.SetParent(holder.transform, false);
+			GameObject obj = placeholderObject(t.Name);
 			Component c = (Component)Activator.CreateInstance(t, true);
 			c.go = obj;
 			obj.components.Add(c);
@@ -432,13 +430,21 @@ namespace UnityEngine
 			}
 		}
 
+		static GameObject placeholderObject(string name)
+		{
+			GameObject holder = new GameObject(name + " (parent)") { placeholder = true };
+			GameObject obj = new GameObject(name) { placeholder = true };
+			obj.transform.SetParent(holder.transform, false);
+			return obj;
+		}
+
 		static Object placeholder(Type t, string name)
 		{
-			if (t == typeof(GameObject)) return new GameObject(name) { placeholder = true };
+			if (t == typeof(GameObject)) return placeholderObject(name);
 			if (typeof(Component).IsAssignableFrom(t))
 			{
 				if (isProjectType(t)) return sceneComponent(t);
-				return new GameObject(name) { placeholder = true }.GetComponent(t);
+				return placeholderObject(name).GetComponent(t);
 			}
 			if (t.IsAbstract || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
 			Object asset = (Object)Activator.CreateInstance(t, true);

@@ -77,6 +77,8 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
+		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
+
 		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -96,6 +98,12 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
+
+		public Vector3 anchoredPosition3D
+		{
+			get { return localPosition; }
+			set { localPosition = value; }
+		}
 
 		public Vector2 anchoredPosition
 		{

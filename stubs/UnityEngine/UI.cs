@@ -10,7 +10,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-	public class Graphic : MonoBehaviour
+	public abstract class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
 	}
