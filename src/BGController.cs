@@ -63,7 +63,7 @@ public partial class BGController : MonoBehaviour
 	{
 		if (testing_animations)
 		{
-			SaverLoader.tryToLoadSettings(checkIAP: false);
+			SaverLoader.tryToLoadSettings(apply: false);
 			Invoke("setUpBGControllerRefs", 0.15f);
 		}
 	}

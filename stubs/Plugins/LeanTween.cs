@@ -54,6 +54,8 @@ public class LTDescr
 
 	internal bool reverse;
 
+	internal bool paused;
+
 	internal Action begin;
 
 	internal Action<float> apply;
@@ -69,6 +71,10 @@ public class LTDescr
 	internal Action<Color> onUpdateColor;
 
 	public LTDescr setDelay(float d) { delay = d; return this; }
+
+	public LTDescr pause() { paused = true; return this; }
+
+	public LTDescr resume() { paused = false; return this; }
 
 	public LTDescr setEase(LeanTweenType type) { ease = type; return this; }
 
@@ -168,6 +174,7 @@ public class LTDescr
 	internal bool update(float dt)
 	{
 		if (hastarget && !target) return true;
+		if (paused) return false;
 		if (!started)
 		{
 			delay -= dt;

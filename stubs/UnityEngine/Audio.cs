@@ -23,6 +23,8 @@ namespace UnityEngine
 
 		public bool loop;
 
+		public float panStereo;
+
 		public float time;
 
 		float delay;

@@ -119,6 +119,8 @@ namespace UnityEngine
 
 		public static Texture2D texture;
 
+		public static CursorLockMode lockState;
+
 		public static void SetCursor(Texture2D t, Vector2 hotspot, CursorMode mode) { texture = t; }
 	}
 
@@ -133,7 +135,15 @@ namespace UnityEngine
 
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 
+		public Vector2 mainTextureScale = Vector2.one;
+
+		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+
 		public void SetFloat(string property, float value) { floats[property] = value; }
+
+		public void SetTexture(string property, Texture t) { textures[property] = t; }
+
+		public Texture GetTexture(string property) { return textures.TryGetValue(property, out Texture t) ? t : null; }
 
 		public float GetFloat(string property) { return floats.TryGetValue(property, out float v) ? v : 0f; }
 	}

@@ -403,13 +403,13 @@ namespace UnityEngine
 					{
 						Type et = ft.GetElementType();
 						Array old = (Array)value;
-						if (typeof(Object).IsAssignableFrom(et) && !isProjectType(et))
+						if (typeof(Object).IsAssignableFrom(et))
 						{
 							Array arr = Array.CreateInstance(et, Math.Max(old == null ? 0 : old.Length, 64));
 							for (int i = 0; i < arr.Length; i++)
 							{
 								Object existing = old != null && i < old.Length ? (Object)old.GetValue(i) : null;
-								arr.SetValue(existing ? existing : placeholder(et, f.Name + i), i);
+								arr.SetValue(existing ? existing : isProjectType(et) ? placeholderObject(f.Name + i).GetComponent(et) : placeholder(et, f.Name + i), i);
 							}
 							f.SetValue(c, arr);
 						}
@@ -450,6 +450,54 @@ namespace UnityEngine
 			Object asset = (Object)Activator.CreateInstance(t, true);
 			asset.name = name;
 			return asset;
+		}
+
+		internal static Object instantiate(Object original, Transform parent, bool worldPositionStays, Dictionary<Object, Object> copies)
+		{
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			bool top = copies == null;
+			if (top) copies = new Dictionary<Object, Object>();
+			GameObject copy = new GameObject(source.name + (top ? "(Clone)" : "")) { placeholder = source.placeholder, tag = source.tag };
+			copy.SetActive(source.activeSelf);
+			copies[source] = copy;
+			copies[source.transform] = copy.transform;
+			Transform t = copy.transform;
+			t.localPosition = source.transform.localPosition;
+			t.localRotation = source.transform.localRotation;
+			t.localScale = source.transform.localScale;
+			MethodInfo clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+			foreach (Component c in source.components)
+			{
+				if (c is Transform || c.destroyed) continue;
+				Component cc = (Component)clone.Invoke(c, null);
+				cc.go = copy;
+				if (cc is MonoBehaviour mb) mb.awoken = mb.started = mb.onenabled = false;
+				copy.components.Add(cc);
+				copies[c] = cc;
+			}
+			foreach (Transform child in source.transform.children.ToArray()) instantiate(child.gameObject, t, false, copies);
+			if (parent != null || !top) t.SetParent(top ? parent : (Transform)copies[source.transform.parent], top && worldPositionStays);
+			if (!top) return copy;
+			foreach (Object o in new List<Object>(copies.Values))
+			{
+				if (!(o is Component cc) || o is Transform) continue;
+				for (Type at = cc.GetType(); at != null && at != typeof(Component); at = at.BaseType)
+				{
+					foreach (FieldInfo f in at.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (f.GetValue(cc) is Object v && copies.TryGetValue(v, out Object mapped)) f.SetValue(cc, mapped);
+					}
+				}
+			}
+			foreach (Object o in copies.Values)
+			{
+				if (o is MonoBehaviour b)
+				{
+					behaviours.Add(b);
+					if (b.gameObject.activeInHierarchy) awake(b);
+				}
+			}
+			return original is GameObject ? copy : copies[original];
 		}
 
 		/// <summary>Every active object's components of a type, for the host's look at the screen.</summary>

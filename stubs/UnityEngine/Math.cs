@@ -46,6 +46,8 @@ namespace UnityEngine
 
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 
+		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
+
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
 		public Vector3 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
@@ -126,6 +128,11 @@ namespace UnityEngine
 		{
 			float d = (float)(radians * 180.0 / Math.PI) % 360f;
 			return d < 0f ? d + 360f : d;
+		}
+
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		{
+			return AngleAxis((float)(Math.Atan2(-upwards.x, upwards.y) * 180.0 / Math.PI), forward);
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
@@ -246,6 +253,12 @@ namespace UnityEngine
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+
+		public static float PerlinNoise(float x, float y)
+		{
+			double v = Math.Sin(x * 12.9898 + y * 78.233) * 0.5 + Math.Sin(x * 3.1 - y * 1.7) * 0.5;
+			return (float)(v * 0.5 + 0.5);
+		}
 
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 	}

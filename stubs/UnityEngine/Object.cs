@@ -35,6 +35,19 @@ namespace UnityEngine
 
 		public static void Destroy(Object o, float t) { Engine.destroy(o, t); }
 
+		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.instantiate(original, null, false, null); }
+
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.instantiate(original, parent, worldPositionStays, null); }
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+		{
+			T copy = (T)Engine.instantiate(original, parent, true, null);
+			Transform t = copy as Transform ?? (copy as GameObject)?.transform ?? (copy as Component)?.transform;
+			t.position = position;
+			t.rotation = rotation;
+			return copy;
+		}
+
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -102,6 +115,16 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		public T[] GetComponentsInChildren<T>()
+		{
+			List<T> found = components.FindAll(c => !c.destroyed && c is T).ConvertAll(c => (T)(object)c);
+			foreach (Transform child in transform.children)
+			{
+				if (child.gameObject.activeInHierarchy) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
+			}
+			return found.ToArray();
+		}
+
 		public T AddComponent<T>() where T : Component { return (T)Engine.addComponent(this, typeof(T)); }
 	}
 
@@ -120,6 +143,8 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+
+		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -206,6 +231,11 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class SerializeField : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public class HideInInspector : Attribute
 	{
 	}
 

@@ -11,6 +11,8 @@ namespace UnityEngine.SceneManagement
 	{
 		public static void LoadScene(string sceneName) { Engine.loadScene(sceneName); }
 
+		public static void LoadScene(int buildIndex) { Engine.loadScene(new System.Collections.Generic.List<string>(Engine.scenes.Keys)[buildIndex]); }
+
 		public static Scene GetActiveScene() { return new Scene { name = Engine.activeScene }; }
 	}
 }

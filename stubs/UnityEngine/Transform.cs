@@ -1,9 +1,10 @@
 // Stand-in for Unity's engine: Transform and RectTransform (parent and children, local and world position, rotation, scale). Not Unity.
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		Transform parentTransform;
 
@@ -36,6 +37,8 @@ namespace UnityEngine
 				rotation = rot;
 			}
 		}
+
+		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
@@ -77,7 +80,13 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
+		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+
+		public void Rotate(Vector3 eulers, Space relativeTo)
+		{
+			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
+			else rotation = Quaternion.Euler(eulers) * rotation;
+		}
 
 		public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
 
@@ -97,6 +106,18 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
+		public enum Axis
+		{
+			Horizontal,
+			Vertical
+		}
+
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			if (axis == Axis.Horizontal) sizeDelta.x = size;
+			else sizeDelta.y = size;
+		}
+
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 
 		public Vector3 anchoredPosition3D

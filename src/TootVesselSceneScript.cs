@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class TootVesselSceneScript : MonoBehaviour
+{
+	public AudioSource tootsound;
+
+	public LatchController latchcontroller;
+
+	public GameObject hatch;
+
+	public void tootBtnDown()
+	{
+		tootsound.loop = true;
+		tootsound.Play();
+	}
+
+	public void tootBtnUp()
+	{
+		tootsound.Stop();
+	}
+
+	public void clickHatch()
+	{
+		if (!GlobalVariables.localsave.baboons_latch_unlocked)
+		{
+			latchcontroller.showHatchCanvas();
+		}
+	}
+
+	public void unlockHatch()
+	{
+		GlobalVariables.localsave.baboons_latch_unlocked = true;
+		SaverLoader.updateSavedGame();
+		LeanTween.rotateZ(hatch, 100f, 1f).setDelay(1.25f).setEaseOutBounce();
+	}
+}
