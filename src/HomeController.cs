@@ -332,6 +332,9 @@ public class HomeController : MonoBehaviour
 		}
 
 		last_chosen_framerate = set_drp_framerate.value;
+		last_chosen_screenmode = set_drp_fullscreenmode.value;
+		last_chosen_vsync = set_tog_vsync.isOn;
+		last_chosen_antialiasing = set_drp_antialiasing.value;
 
 		homescreen_latency = GlobalVariables.localsettings.latencyadjust;
 

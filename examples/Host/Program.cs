@@ -94,9 +94,17 @@ public static class Host
 			Engine.addToScene(game.GetType(words[1]) ?? throw new ArgumentException("no component " + words[1] + " in the build"));
 			break;
 		case "set":
-			Component owner = instance(target[0]);
-			FieldInfo f = owner.GetType().GetField(target[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			f.SetValue(owner, convert(words.Length > 2 ? words[2] : "", f.FieldType));
+			object owner = instance(target[0]);
+			for (int i = 1; i < target.Length; i++)
+			{
+				const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+				FieldInfo f = owner.GetType().GetField(target[i], members);
+				PropertyInfo p = f == null ? owner.GetType().GetProperty(target[i], members) : null;
+				if (f == null && p == null) throw new ArgumentException("no " + target[i] + " in " + owner.GetType().Name);
+				if (i < target.Length - 1) owner = f != null ? f.GetValue(owner) : p.GetValue(owner);
+				else if (f != null) f.SetValue(owner, convert(words.Length > 2 ? words[2] : "", f.FieldType));
+				else p.SetValue(owner, convert(words.Length > 2 ? words[2] : "", p.PropertyType));
+			}
 			break;
 		case "texts":
 			foreach (Text text in Engine.findAll<Text>())

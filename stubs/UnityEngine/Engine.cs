@@ -378,7 +378,7 @@ namespace UnityEngine
 			return sceneComponents.Find(c => c && t.IsInstanceOfType(c));
 		}
 
-		static bool isProjectType(Type t) { return t.Assembly != typeof(GameObject).Assembly; }
+		internal static bool isProjectType(Type t) { return t.Assembly != typeof(GameObject).Assembly; }
 
 		static bool serialized(FieldInfo f)
 		{
@@ -409,7 +409,7 @@ namespace UnityEngine
 							for (int i = 0; i < arr.Length; i++)
 							{
 								Object existing = old != null && i < old.Length ? (Object)old.GetValue(i) : null;
-								arr.SetValue(existing ? existing : isProjectType(et) ? placeholderObject(f.Name + i).GetComponent(et) : placeholder(et, f.Name + i), i);
+								arr.SetValue(existing ? existing : isProjectType(et) ? addComponent(placeholderObject(f.Name + i), et) : placeholder(et, f.Name + i), i);
 							}
 							f.SetValue(c, arr);
 						}

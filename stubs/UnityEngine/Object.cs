@@ -100,7 +100,8 @@ namespace UnityEngine
 			{
 				if (!c.destroyed && t.IsInstanceOfType(c)) return c;
 			}
-			return placeholder && !destroyed && !t.IsAbstract && typeof(Component).IsAssignableFrom(t) ? Engine.addComponent(this, t) : null;
+			if (!placeholder || destroyed || t.IsAbstract || !typeof(Component).IsAssignableFrom(t)) return null;
+			return Engine.isProjectType(t) && Engine.sceneComponent(t) ? Engine.sceneComponent(t) : Engine.addComponent(this, t);
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

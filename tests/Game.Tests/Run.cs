@@ -48,6 +48,7 @@ public class Run : IDisposable
 	public void start()
 	{
 		foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, copy(f.Value));
+		clearAchievements();
 		Host.start();
 	}
 
@@ -66,6 +67,38 @@ public class Run : IDisposable
 		File.Copy(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "leveldata", "songdata.tchamp"), Path.Combine(folder, "leveldata", "songdata.tchamp"));
 		Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", folder);
 		return folder;
+	}
+
+	/// <summary>A new game in the first slot, from the boot to the story, as a player starts one.</summary>
+	public void newGame()
+	{
+		does("wait 12.1", "call SaveSlotController.clickBtn1", "wait 1", "call SaveSlotController.clickConfirmInPopUp", "wait 6");
+	}
+
+	/// <summary>A field of a scene object, as the scene file would have set it.</summary>
+	public static T get<T>(object owner, string field)
+	{
+		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	public static void put(object owner, string field, object value)
+	{
+		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
+	}
+
+	public static bool achieved(string name)
+	{
+		Steamworks.SteamUserStats.GetAchievement(name, out bool done);
+		return done;
+	}
+
+	static void clearAchievements()
+	{
+		foreach (string field in new[] { "achievements", "stored" })
+		{
+			object set = typeof(Steamworks.SteamUserStats).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			set.GetType().GetMethod("Clear").Invoke(set, null);
+		}
 	}
 
 	public T scene<T>() where T : Component { return (T)Engine.sceneComponent(typeof(T)); }
