@@ -32,6 +32,14 @@ public static class Host
 		{ "finallevel_fail", new string[0] }
 	};
 
+	/// <summary>Arrays whose length the scene file sets where the code counts on it (the others get 64 placeholders).</summary>
+	public static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
+	{
+		{ "HomeController.keyboard_buttons", 51 },
+		{ "CharSelectController.alltrombones", 8 },
+		{ "CharSelectController.allsoundsets", 6 }
+	};
+
 	static readonly Assembly game = typeof(GlobalVariables).Assembly;
 
 	/// <summary>Registers the scene table with the engine and loads the first scene.</summary>
@@ -39,6 +47,7 @@ public static class Host
 	{
 		Engine.reset();
 		Engine.scenes.Clear();
+		Engine.arrayLengths = arrayLengths;
 		foreach (KeyValuePair<string, string[]> scene in sceneTable)
 		{
 			Engine.scenes[scene.Key] = scene.Value.Select(n => game.GetType(n)).Where(t => t != null).ToArray();

@@ -41,6 +41,9 @@ namespace UnityEngine
 		/// <summary>The host's scene table: scene name -> the component types that scene holds.</summary>
 		public static Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
 
+		/// <summary>The host's scene data for arrays whose length a scene file sets: "Type.field" -> length (else at least 64).</summary>
+		public static Dictionary<string, int> arrayLengths = new Dictionary<string, int>();
+
 		/// <summary>Where Debug.Log lines and logged exceptions go.</summary>
 		public static Action<string> log = Console.WriteLine;
 
@@ -405,7 +408,8 @@ namespace UnityEngine
 						Array old = (Array)value;
 						if (typeof(Object).IsAssignableFrom(et))
 						{
-							Array arr = Array.CreateInstance(et, Math.Max(old == null ? 0 : old.Length, 64));
+							if (!arrayLengths.TryGetValue(t.Name + "." + f.Name, out int length)) length = Math.Max(old == null ? 0 : old.Length, 64);
+							Array arr = Array.CreateInstance(et, length);
 							for (int i = 0; i < arr.Length; i++)
 							{
 								Object existing = old != null && i < old.Length ? (Object)old.GetValue(i) : null;

@@ -145,7 +145,6 @@ public class HomeTests
 		run.newGame();
 		run.does("load home");
 		HomeController hc = run.scene<HomeController>();
-		hc.keyboard_buttons = hc.keyboard_buttons[..51];
 		run.does("wait 1", "call HomeController.btnclick7", "wait 0.5", "call HomeController.openControlsPanel", "call HomeController.openKeyboardBindingPanel true", "wait 0.5");
 		bool before = GlobalVariables.localsettings.keyboard_tooting_keys[5];
 		Assert.Equal(before, hc.keyboard_buttons[5].selected);
