@@ -1511,7 +1511,7 @@ public class CardSceneController : MonoBehaviour {
 			cardstatus[zoomedcard] = 1;
 		}
 
-		if (zoomedcard == 46 && cardstatus[zoomedcard] < 1) { //no more Mozart card >:(
+		if (zoomedcard == 45 && cardstatus[zoomedcard] < 1) { //no more Mozart card >:(
 			AchievementSetter.setAchievement("TURD_MOZART");
 		}
 		sfx_buttons[4].Play();
