@@ -82,8 +82,8 @@ public static class Host
 		case "call":
 			Component c = instance(target[0]);
 			string[] args = words.Length > 2 ? words[2].Split(' ') : new string[0];
-			MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(mi => mi.Name == target[1] && mi.GetParameters().Length == args.Length);
-			object[] values = m.GetParameters().Select((p, i) => convert(args[i], p.ParameterType)).ToArray();
+			MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(mi => mi.Name == target[1] && mi.GetParameters().Length >= args.Length).OrderBy(mi => mi.GetParameters().Length).First();
+			object[] values = m.GetParameters().Select((p, i) => i < args.Length ? convert(args[i], p.ParameterType) : Activator.CreateInstance(p.ParameterType)).ToArray();
 			try
 			{
 				m.Invoke(c, values);
