@@ -96,6 +96,14 @@ public static class Host
 		case "key":
 			Input.press((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 			break;
+		case "hold":
+		case "release":
+			Input.hold((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words[0] == "hold");
+			break;
+		case "mouse":
+			string[] xy = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			Input.mousePosition = new Vector3(float.Parse(xy[1], CultureInfo.InvariantCulture), float.Parse(xy[2], CultureInfo.InvariantCulture), 0f);
+			break;
 		case "load":
 			Engine.buildScene(words[1]);
 			break;

@@ -1,0 +1,167 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameplayTests
+{
+	static Run gameplay(string track, string destination = "levelselect")
+	{
+		Run run = new Run();
+		run.newGame();
+		GlobalVariables.scene_destination = destination;
+		if (track != null) SaverLoader.loadTrackData(track);
+		run.does("load gameplay", "wait 3");
+		return run;
+	}
+
+	static void untilScene(Run run, float seconds)
+	{
+		string start = Engine.activeScene;
+		for (int i = 0; i < seconds * 60 && Engine.activeScene == start; i++) run.does("wait 0.0167");
+	}
+
+	[Fact]
+	public void aTrackOpensTheCurtainBuildsItsBackgroundTicksAndEndsAtPoints()
+	{
+		using Run run = gameplay("ballgame");
+		BGController bg = run.scene<BGController>();
+		Assert.True(run.scene<CurtainController>().doneanimating);
+		Assert.Equal("ballgame", bg.songname);
+		Assert.True(Run.get<bool>(bg, "fullyloaded"));
+		int tick = Run.get<int>(bg, "bgtick");
+		run.does("wait 1");
+		Assert.NotEqual(tick, Run.get<int>(bg, "bgtick"));
+		run.does("wait " + (GlobalVariables.chosen_track_data.length - 5));
+		Assert.Equal("gameplay", Engine.activeScene);
+		untilScene(run, 5);
+		Assert.Equal("points", Engine.activeScene);
+	}
+
+	[Fact]
+	public void theFinalTrackWithoutTheTitleEndsInTheFailScene()
+	{
+		using Run run = gameplay("einefinal", "einefinal");
+		untilScene(run, GlobalVariables.chosen_track_data.length + 5);
+		Assert.Equal("finallevel_fail", Engine.activeScene);
+	}
+
+	[Fact]
+	public void freeplayNeverEndsAndQuittingFromPauseGoesHome()
+	{
+		using Run run = gameplay(null, "freeplay");
+		Assert.Equal("freeplay", run.scene<BGController>().songname);
+		run.does("wait 200");
+		Assert.Equal("gameplay", Engine.activeScene);
+		run.does("key Escape", "wait 1", "call PauseCanvasController.clickButton2", "wait 2");
+		Assert.Equal("home", Engine.activeScene);
+	}
+
+	[Fact]
+	public void pauseAndResumeCountsDownThreeTwoOneWithFourTicks()
+	{
+		using Run run = gameplay("warmup");
+		run.does("key Escape", "wait 1");
+		Assert.True(run.scene<GameController>().paused);
+		Assert.True(run.scene<PauseCanvasController>().gameObject.activeInHierarchy);
+		PauseCanvasController pause = run.scene<PauseCanvasController>();
+		Text countdown = Run.get<Text>(pause, "unpause_countdown_text");
+		run.does("call PauseCanvasController.clickResume", "wait 0.35");
+		Assert.Equal("3", countdown.text);
+		run.does("wait 0.8");
+		Assert.Equal("2", countdown.text);
+		run.does("wait 0.7");
+		Assert.Equal("1", countdown.text);
+		Assert.True(run.scene<GameController>().paused);
+		run.does("wait 0.5");
+		Assert.Equal("0", countdown.text);
+		Assert.Equal(4, Run.get<int>(pause, "resume_clip"));
+		Assert.False(run.scene<GameController>().paused);
+	}
+
+	[Fact]
+	public void retryReloadsGameplayAndQuitGoesToLevelSelect()
+	{
+		using Run run = gameplay("warmup");
+		GameController first = run.scene<GameController>();
+		run.does("key Escape", "wait 1", "call PauseCanvasController.clickButton1", "wait 2");
+		Assert.Equal("gameplay", Engine.activeScene);
+		Assert.NotSame(first, run.scene<GameController>());
+		run.does("wait 2", "key Escape", "wait 1", "call PauseCanvasController.clickButton2", "wait 2");
+		Assert.Equal("levelselect", Engine.activeScene);
+	}
+
+	[Fact]
+	public void everySongsBackgroundEventsRun()
+	{
+		using Run run = new Run();
+		run.newGame();
+		foreach (string[] row in GlobalVariables.data_tracktitles)
+		{
+			SaverLoader.loadTrackData(row[2]);
+			run.does("load gameplay", "wait 3");
+			Assert.Equal(row[2], run.scene<BGController>().songname);
+			for (int i = 0; i < 12; i++) run.does("call BGController.bgMove " + i, "wait 0.3", "call BGController.tickbg");
+			run.does("wait 2");
+		}
+	}
+
+	[Fact]
+	public void accessibilityOptionsHoldBackgroundsAndTheirEvents()
+	{
+		using Run run = new Run();
+		run.newGame();
+		GlobalVariables.localsettings.acc_disablesongbgs = true;
+		SaverLoader.loadTrackData("eine");
+		run.does("load gameplay", "wait 3");
+		Assert.False(run.scene<BGController>().fullbgobject.transform.GetChild(0).gameObject.activeSelf);
+		GlobalVariables.localsettings.acc_disablesongbgs = false;
+		GlobalVariables.localsettings.acc_reduceflashing = true;
+		run.does("load gameplay", "wait 3", "call BGController.bgMove 5", "wait 0.1");
+		Assert.Equal(0, run.scene<ConfettiMaker>().confholder.GetComponentsInChildren<ConfettiController>().Length);
+		GlobalVariables.localsettings.acc_reduceflashing = false;
+		run.does("call BGController.bgMove 5", "wait 0.1");
+		Assert.NotEmpty(run.scene<ConfettiMaker>().confholder.GetComponentsInChildren<ConfettiController>());
+	}
+
+	[Fact]
+	public void switchTromboneFollowsTheMouseTootsTheNearestLineAndBreathes()
+	{
+		using Run run = new Run();
+		run.newGame();
+		SaverLoader.loadTrackData("warmup");
+		run.does("load gameplay_switch", "mouse 960 1080", "wait 1");
+		PlayerController player = run.scene<GameControllerSwitch>().players[0];
+		Assert.Equal(-190f, player.my_playerdot.transform.localPosition.y, 1);
+		run.does("hold Mouse0", "wait 1");
+		Assert.Same(player.all_trombone_soundclips.tclips[0], player.trombone_audiosource.clip);
+		Assert.True(player.playing_note);
+		Assert.InRange(player.breathcounter, 0.2f, 0.24f);
+		float pitchOnLine = player.trombone_audiosource.pitch;
+		run.does("mouse 960 960", "wait 0.5");
+		Assert.NotEqual(pitchOnLine, player.trombone_audiosource.pitch);
+		Assert.True(run.scene<HumanPuppetController>().shaking);
+		run.does("release Mouse0", "wait 0.2");
+		Assert.False(player.playing_note);
+		Assert.Equal(0f, player.breathcounter);
+		run.does("mouse 960 0", "wait 1", "hold Mouse0", "wait 0.1");
+		Assert.Same(player.all_trombone_soundclips.tclips[14], player.trombone_audiosource.clip);
+	}
+
+	[Fact]
+	public void tutorialSlidesStepAndStartLoadsGameplay()
+	{
+		using Run run = new Run();
+		run.newGame();
+		run.does("load tutorial", "wait 1");
+		TutorialController tutorial = run.scene<TutorialController>();
+		string first = tutorial.tutorial_textfield.text;
+		run.does("call TutorialController.nextSlide", "wait 1");
+		Assert.NotEqual(first, tutorial.tutorial_textfield.text);
+		run.does("call TutorialController.prevSlide", "wait 1");
+		Assert.Equal(first, tutorial.tutorial_textfield.text);
+		for (int i = 0; i < 5; i++) run.does("call TutorialController.nextSlide", "wait 1");
+		run.does("wait 2");
+		Assert.Equal("gameplay", Engine.activeScene);
+	}
+}
