@@ -50,14 +50,16 @@ public static class Host
 		Engine.arrayLengths = arrayLengths;
 		foreach (KeyValuePair<string, string[]> scene in sceneTable)
 		{
-			Engine.scenes[scene.Key] = scene.Value.Select(n => game.GetType(n)).Where(t => t != null).ToArray();
+			Engine.scenes[scene.Key] = scene.Value.Select(gameType).Where(t => t != null).ToArray();
 		}
 		Engine.buildScene("branding");
 	}
 
+	static Type gameType(string name) { return game.GetTypes().FirstOrDefault(t => t.Name == name); }
+
 	static Component instance(string typeName)
 	{
-		Type t = game.GetType(typeName) ?? throw new ArgumentException("no component " + typeName + " in the build");
+		Type t = gameType(typeName) ?? throw new ArgumentException("no component " + typeName + " in the build");
 		return Engine.sceneComponent(t) ?? throw new ArgumentException("no " + typeName + " in scene " + Engine.activeScene);
 	}
 
@@ -86,7 +88,7 @@ public static class Host
 			object[] values = m.GetParameters().Select((p, i) => i < args.Length ? convert(args[i], p.ParameterType) : Activator.CreateInstance(p.ParameterType)).ToArray();
 			try
 			{
-				m.Invoke(c, values);
+				if (m.Invoke(c, values) is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -108,7 +110,7 @@ public static class Host
 			Engine.buildScene(words[1]);
 			break;
 		case "add":
-			Engine.addToScene(game.GetType(words[1]) ?? throw new ArgumentException("no component " + words[1] + " in the build"));
+			Engine.addToScene(gameType(words[1]) ?? throw new ArgumentException("no component " + words[1] + " in the build"));
 			break;
 		case "set":
 			object owner = instance(target[0]);

@@ -48,7 +48,7 @@ public class Run : IDisposable
 	public void start()
 	{
 		foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, copy(f.Value));
-		clearAchievements();
+		resetSteam();
 		Host.start();
 	}
 
@@ -92,9 +92,9 @@ public class Run : IDisposable
 		return done;
 	}
 
-	static void clearAchievements()
+	static void resetSteam()
 	{
-		foreach (string field in new[] { "achievements", "stored" })
+		foreach (string field in new[] { "achievements", "stored", "boards" })
 		{
 			object set = typeof(Steamworks.SteamUserStats).GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 			set.GetType().GetMethod("Clear").Invoke(set, null);
