@@ -66,10 +66,6 @@ public class LTDescr
 
 	internal Action<float> onUpdateFloat;
 
-	internal Action<Vector3> onUpdateVector3;
-
-	internal Action<Color> onUpdateColor;
-
 	public LTDescr setDelay(float d) { delay = d; return this; }
 
 	public LTDescr pause() { paused = true; return this; }
@@ -135,9 +131,6 @@ public class LTDescr
 
 	public LTDescr setOnUpdate(Action<float> a) { onUpdateFloat = a; return this; }
 
-	public LTDescr setOnUpdate(Action<Vector3> a) { onUpdateVector3 = a; return this; }
-
-	public LTDescr setOnUpdate(Action<Color> a) { onUpdateColor = a; return this; }
 
 	internal float eased(float r)
 	{
@@ -264,8 +257,6 @@ public class LeanTween : MonoBehaviour
 
 	public static LTDescr alpha(GameObject go, float to, float time) { return tweenAlpha(go, to, time); }
 
-	public static LTDescr alpha(RectTransform rt, float to, float time) { return tweenAlpha(rt.gameObject, to, time); }
-
 	public static LTDescr alphaText(RectTransform rt, float to, float time) { return tweenAlpha(rt.gameObject, to, time); }
 
 	public static LTDescr alphaCanvas(CanvasGroup cg, float to, float time) { return tweenFloat(cg.gameObject, () => cg.alpha, a => cg.alpha = a, to, time); }
@@ -326,20 +317,6 @@ public class LeanTween : MonoBehaviour
 	{
 		LTDescr d = null;
 		d = add(go, time, r => { if (d.onUpdateFloat != null) d.onUpdateFloat(from + (to - from) * r); });
-		return d;
-	}
-
-	public static LTDescr value(GameObject go, Vector3 from, Vector3 to, float time)
-	{
-		LTDescr d = null;
-		d = add(go, time, r => { if (d.onUpdateVector3 != null) d.onUpdateVector3(Vector3.LerpUnclamped(from, to, r)); });
-		return d;
-	}
-
-	public static LTDescr value(GameObject go, Color from, Color to, float time)
-	{
-		LTDescr d = null;
-		d = add(go, time, r => { if (d.onUpdateColor != null) d.onUpdateColor(new Color(from.r + (to.r - from.r) * r, from.g + (to.g - from.g) * r, from.b + (to.b - from.b) * r, from.a + (to.a - from.a) * r)); });
 		return d;
 	}
 

@@ -131,11 +131,11 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Color color = Color.white;
+		public Color color = new Color(1f, 1f, 1f);
 
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 
-		public Vector2 mainTextureScale = Vector2.one;
+		public Vector2 mainTextureScale = new Vector2(1f, 1f);
 
 		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
@@ -145,7 +145,6 @@ namespace UnityEngine
 
 		public Texture GetTexture(string property) { return textures.TryGetValue(property, out Texture t) ? t : null; }
 
-		public float GetFloat(string property) { return floats.TryGetValue(property, out float v) ? v : 0f; }
 	}
 
 	public class Texture : Object

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: Input and KeyCode. Not Unity: the host sets keys, mouse buttons, position and axes for
+// Stand-in for Unity's engine: Input and KeyCode. Not Unity: the host sets keys, mouse buttons and position for
 // the next frame; a press lasts one frame and is released on the next, a held key until it is released.
 using System.Collections.Generic;
 
@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		static List<KeyValuePair<KeyCode, bool>> queued = new List<KeyValuePair<KeyCode, bool>>();
 
-		static Dictionary<string, float> axes = new Dictionary<string, float>();
-
 		public static Vector3 mousePosition;
 
 		/// <summary>Host: press a key (or KeyCode.Mouse0..2) on the next frame and release it on the one after.</summary>
@@ -46,16 +44,12 @@ namespace UnityEngine
 		/// <summary>Host: hold a key down from the next frame, or release it.</summary>
 		public static void hold(KeyCode k, bool isdown) { queued.Add(new KeyValuePair<KeyCode, bool>(k, isdown)); }
 
-		/// <summary>Host: an axis such as "Mouse X" for the frames to come.</summary>
-		public static void setAxis(string axis, float value) { axes[axis] = value; }
-
 		internal static void reset()
 		{
 			held.Clear();
 			down.Clear();
 			up.Clear();
 			queued.Clear();
-			axes.Clear();
 			mousePosition = Vector3.zero;
 		}
 
@@ -78,14 +72,13 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
 
-		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-
 		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
 
 		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
 
 		public static bool anyKey { get { return held.Count > 0; } }
 
-		public static float GetAxis(string axis) { return axes.TryGetValue(axis, out float v) ? v : 0f; }
+		/// <summary>The host moves the pointer to positions, so mouse axes report no movement.</summary>
+		public static float GetAxis(string axis) { return 0f; }
 	}
 }

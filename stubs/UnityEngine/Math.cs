@@ -11,17 +11,7 @@ namespace UnityEngine
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
@@ -54,11 +44,7 @@ namespace UnityEngine
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-
 		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 
@@ -163,18 +149,6 @@ namespace UnityEngine
 
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
-		public static Color white { get { return new Color(1f, 1f, 1f); } }
-
-		public static Color black { get { return new Color(0f, 0f, 0f); } }
-
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
 		public static Color HSVToRGB(float h, float s, float v)
 		{
 			float hh = (h - (float)Math.Floor(h)) * 6f;
@@ -220,37 +194,21 @@ namespace UnityEngine
 
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-
 		public static float Abs(float f) { return Math.Abs(f); }
 
 		public static int Abs(int i) { return Math.Abs(i); }
 
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-
-		public static float Min(float a, float b) { return a < b ? a : b; }
 
 		public static float Max(float a, float b) { return a > b ? a : b; }
 
-		public static int Min(int a, int b) { return a < b ? a : b; }
-
-		public static int Max(int a, int b) { return a > b ? a : b; }
-
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
-
-		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
+		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 
@@ -260,7 +218,6 @@ namespace UnityEngine
 			return (float)(v * 0.5 + 0.5);
 		}
 
-		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 	}
 
 	public static class Random
@@ -273,6 +230,5 @@ namespace UnityEngine
 
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 }

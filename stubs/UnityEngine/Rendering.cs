@@ -46,7 +46,7 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Color color = Color.white;
+		public Color color = new Color(1f, 1f, 1f);
 
 		public Sprite sprite;
 	}
@@ -89,7 +89,7 @@ namespace UnityEngine
 	{
 		public string text = "";
 
-		public Color color = Color.white;
+		public Color color = new Color(1f, 1f, 1f);
 	}
 
 	public struct MinMaxCurve

@@ -25,7 +25,7 @@ namespace UnityEngine.UI
 {
 	public abstract class Graphic : MonoBehaviour
 	{
-		public Color color = Color.white;
+		public Color color = new Color(1f, 1f, 1f);
 
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 	}
