@@ -116,6 +116,7 @@ public class CardsTests
 		Assert.Equal("Well, well. A mortal with a trombone.", run.scene<DemonDialogue>().diagtext.text);
 		run.does("call DemonDialogue.clickContinue", "call DemonDialogue.clickContinue", "call DemonDialogue.clickYes", "wait 1");
 		Assert.Equal(1, GlobalVariables.localsave.progression_demon_sets);
+		Assert.Equal("FaceHappy", Run.get<Animator>(run.scene<DemonController>(), "danims").playing[1]);
 		SavedCardCollection saved = SaverLoader.tempLoad(0);
 		Assert.Equal(1, saved.progression_demon_sets);
 		Assert.All(ask, c => Assert.Equal(-1, saved.cardcollectionstatus[c]));
@@ -132,6 +133,7 @@ public class CardsTests
 		summonDemon(run);
 		run.does("call DemonDialogue.clickYes", "wait 0.5");
 		Assert.Equal("Liar! You do not have them. Come back when you do.", run.scene<DemonDialogue>().diagtext.text);
+		Assert.Equal("IdleSad", Run.get<Animator>(run.scene<DemonController>(), "danims").playing[0]);
 		Assert.Equal(1, GlobalVariables.localsave.progression_demon_sets);
 		run.does("call DemonDialogue.clickContinue", "wait 1");
 		Assert.False(run.scene<ChestOpening>().screenopen);
