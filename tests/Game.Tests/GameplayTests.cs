@@ -118,7 +118,7 @@ public class GameplayTests
 		GlobalVariables.localsettings.acc_disablesongbgs = false;
 		GlobalVariables.localsettings.acc_reduceflashing = true;
 		run.does("load gameplay", "wait 3", "call BGController.bgMove 5", "wait 0.1");
-		Assert.Equal(0, run.scene<ConfettiMaker>().confholder.GetComponentsInChildren<ConfettiController>().Length);
+		Assert.Empty(run.scene<ConfettiMaker>().confholder.GetComponentsInChildren<ConfettiController>());
 		GlobalVariables.localsettings.acc_reduceflashing = false;
 		run.does("call BGController.bgMove 5", "wait 0.1");
 		Assert.NotEmpty(run.scene<ConfettiMaker>().confholder.GetComponentsInChildren<ConfettiController>());
