@@ -34,8 +34,6 @@ namespace UnityEngine
 
 		static List<Component> sceneComponents = new List<Component>();
 
-		static List<MonoBehaviour> deferredAwake;
-
 		static string pendingScene;
 
 		/// <summary>The host's scene table: scene name -> the component types that scene holds.</summary>
@@ -249,15 +247,18 @@ namespace UnityEngine
 			}
 		}
 
+		static void disable(MonoBehaviour b)
+		{
+			if (!b.onenabled) return;
+			b.onenabled = false;
+			call(b, "OnDisable");
+		}
+
 		internal static void enabledChanged(MonoBehaviour b)
 		{
 			if (!b.awoken || !b.gameObject.activeInHierarchy) return;
 			if (b.enabled) awake(b);
-			else if (b.onenabled)
-			{
-				b.onenabled = false;
-				call(b, "OnDisable");
-			}
+			else disable(b);
 		}
 
 		internal static void activeChanged(GameObject go, bool wasActive)
@@ -266,11 +267,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behavioursUnder(go))
 			{
 				if (go.activeInHierarchy) awake(b);
-				else if (b.onenabled)
-				{
-					b.onenabled = false;
-					call(b, "OnDisable");
-				}
+				else disable(b);
 			}
 		}
 
@@ -302,7 +299,7 @@ namespace UnityEngine
 			}
 			else if (o is MonoBehaviour b)
 			{
-				if (b.onenabled) call(b, "OnDisable");
+				disable(b);
 				if (b.awoken) call(b, "OnDestroy");
 				behaviours.Remove(b);
 				b.go.components.Remove(b);
@@ -334,17 +331,12 @@ namespace UnityEngine
 			invokes.RemoveAll(i => !i.owner);
 			activeScene = name;
 			sceneComponents.Clear();
-			deferredAwake = new List<MonoBehaviour>();
-			try
+			foreach (Type t in scenes[name]) placeIntoScene(t);
+			Component[] placed = sceneComponents.ToArray();
+			foreach (Component c in placed) fill(c);
+			foreach (Component c in placed)
 			{
-				foreach (Type t in scenes[name]) placeIntoScene(t);
-				foreach (Component c in sceneComponents.ToArray()) fill(c);
-			}
-			finally
-			{
-				List<MonoBehaviour> toawake = deferredAwake;
-				deferredAwake = null;
-				foreach (MonoBehaviour b in toawake) awake(b);
+				if (c is MonoBehaviour b) awake(b);
 			}
 			log("[scene] " + name);
 		}
@@ -356,21 +348,15 @@ namespace UnityEngine
 			c.go = obj;
 			obj.components.Add(c);
 			sceneComponents.Add(c);
-			if (c is MonoBehaviour b)
-			{
-				behaviours.Add(b);
-				deferredAwake.Add(b);
-			}
+			if (c is MonoBehaviour b) behaviours.Add(b);
 			return c;
 		}
 
 		/// <summary>Puts a component into the current scene, on its own placeholder object, as if the scene held it.</summary>
 		public static Component addToScene(Type t)
 		{
-			deferredAwake = new List<MonoBehaviour>();
 			Component c = placeIntoScene(t);
 			fill(c);
-			deferredAwake = null;
 			if (c is MonoBehaviour b) awake(b);
 			return c;
 		}
