@@ -77,6 +77,13 @@ public class DemonDialogue : MonoBehaviour
 		showLine();
 	}
 
+	private void say(string line)
+	{
+		lines = new string[] { line };
+		lineindex = 0;
+		showLine();
+	}
+
 	private void showLine()
 	{
 		diagtext.text = lines[lineindex];
@@ -120,9 +127,7 @@ public class DemonDialogue : MonoBehaviour
 			csc.tryToSaveCollection();
 			csc.setTootsAndTurds();
 			demon.doPose("evil");
-			lines = new string[] { "At last! All fifty! Let the summoning begin!" };
-			lineindex = 0;
-			showLine();
+			say("At last! All fifty! Let the summoning begin!");
 			csc.doSummonAnim();
 			return;
 		}
@@ -137,15 +142,11 @@ public class DemonDialogue : MonoBehaviour
 			csc.switchDemonAsk();
 			csc.setTootsAndTurds();
 			demon.doPose("happy");
-			lines = new string[] { "A pleasure doing business. Here is your reward." };
-			lineindex = 0;
-			showLine();
+			say("A pleasure doing business. Here is your reward.");
 			return;
 		}
 		demon.doPose("sad");
-		lines = new string[] { "Liar! You do not have them. Come back when you do." };
-		lineindex = 0;
-		showLine();
+		say("Liar! You do not have them. Come back when you do.");
 	}
 
 	public void clickNo()
@@ -156,9 +157,7 @@ public class DemonDialogue : MonoBehaviour
 		}
 		asking = false;
 		demon.doPose("thinking");
-		lines = new string[] { "Then come back when you do." };
-		lineindex = 0;
-		showLine();
+		say("Then come back when you do.");
 	}
 
 	private void endDiag()
