@@ -57,9 +57,11 @@ public static class Host
 
 	static Type gameType(string name) { return game.GetTypes().FirstOrDefault(t => t.Name == name); }
 
+	static Type buildType(string name) { return gameType(name) ?? throw new ArgumentException("no component " + name + " in the build"); }
+
 	static Component instance(string typeName)
 	{
-		Type t = gameType(typeName) ?? throw new ArgumentException("no component " + typeName + " in the build");
+		Type t = buildType(typeName);
 		return Engine.sceneComponent(t) ?? throw new ArgumentException("no " + typeName + " in scene " + Engine.activeScene);
 	}
 
@@ -103,17 +105,17 @@ public static class Host
 			Input.hold((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words[0] == "hold");
 			break;
 		case "mouse":
-			string[] xy = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			Input.mousePosition = new Vector3(float.Parse(xy[1], CultureInfo.InvariantCulture), float.Parse(xy[2], CultureInfo.InvariantCulture), 0f);
+			Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0f);
 			break;
 		case "load":
 			Engine.buildScene(words[1]);
 			break;
 		case "add":
-			Engine.addToScene(gameType(words[1]) ?? throw new ArgumentException("no component " + words[1] + " in the build"));
+			Engine.addToScene(buildType(words[1]));
 			break;
 		case "set":
 			object owner = instance(target[0]);
+			string value = words.Length > 2 ? words[2] : "";
 			for (int i = 1; i < target.Length; i++)
 			{
 				const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
@@ -121,8 +123,8 @@ public static class Host
 				PropertyInfo p = f == null ? owner.GetType().GetProperty(target[i], members) : null;
 				if (f == null && p == null) throw new ArgumentException("no " + target[i] + " in " + owner.GetType().Name);
 				if (i < target.Length - 1) owner = f != null ? f.GetValue(owner) : p.GetValue(owner);
-				else if (f != null) f.SetValue(owner, convert(words.Length > 2 ? words[2] : "", f.FieldType));
-				else p.SetValue(owner, convert(words.Length > 2 ? words[2] : "", p.PropertyType));
+				else if (f != null) f.SetValue(owner, convert(value, f.FieldType));
+				else p.SetValue(owner, convert(value, p.PropertyType));
 			}
 			break;
 		case "texts":
