@@ -201,6 +201,7 @@ public class CharSelectControllerMP : MonoBehaviour {
                 {
                     thepanel.selection = GlobalVariables.chosen_controls_mp[i];
                 }
+                thepanel.selection = all_panel_values[p].IndexOf(thepanel.selection);
 
 
 

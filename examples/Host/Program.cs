@@ -27,7 +27,7 @@ public static class Host
 		{ "points", new[] { "PointSceneController", "ConfettiMaker", "LeaderboardManager", "ScoreGraph", "PointScenePuppetController", "SaveIconAnimator" } },
 		{ "cards", new[] { "CardSceneController", "ConfettiMaker", "DemonDialogue", "DemonController", "PentagramEffect", "UnlockableBall", "ChestOpening", "MuteBtn", "SaveIconAnimator" } },
 		{ "lock", new[] { "LockController" } },
-		{ "tootvessel", new[] { "TootVesselPostGameScript", "NewBaboonController", "BabbleController", "ChestOpening", "SaveIconAnimator", "TootVesselSceneScript", "LatchController", "TootSceneButton" } },
+		{ "tootvessel", new[] { "TootVesselPostGameScript", "NewBaboonController", "BabbleController", "ChestOpening", "SaveIconAnimator", "TootVesselSceneScript", "LatchController", "TootSceneButton", "PostGameGridCard" } },
 		{ "playtest", new string[0] },
 		{ "finallevel_fail", new string[0] }
 	};
@@ -37,7 +37,31 @@ public static class Host
 	{
 		{ "HomeController.keyboard_buttons", 51 },
 		{ "CharSelectController.alltrombones", 8 },
-		{ "CharSelectController.allsoundsets", 6 }
+		{ "CharSelectController.allsoundsets", 6 },
+		{ "CharSelectControllerMP.arrow_y_positions", 5 }
+	};
+
+	/// <summary>Objects whose children the code counts: path -> number of children.</summary>
+	public static readonly Dictionary<string, int> childCounts = new Dictionary<string, int>
+	{
+		{ "HomeController.allpaneltxt", 8 }
+	};
+
+	/// <summary>Objects the scene holds inactive.</summary>
+	public static readonly string[] inactiveObjects = { "HomeController.keyboardPopupPanel", "HomeController.controltest_camera" };
+
+	/// <summary>One object under two fields: path -> the path whose object it is.</summary>
+	public static readonly Dictionary<string, string> sameObjects = new Dictionary<string, string>
+	{
+		{ "TromboneCustomizer.full_window_gameobject", "CharSelectController_new.tromb_workshop" }
+	};
+
+	/// <summary>Values the scene file sets on its objects: path -> value.</summary>
+	public static readonly Dictionary<string, string> fieldValues = new Dictionary<string, string>
+	{
+		{ "CardSceneController.opencard2.CardOpeningScript.myindex", "1" },
+		{ "CardSceneController.opencard3.CardOpeningScript.myindex", "2" },
+		{ "CardSceneController.opencard4.CardOpeningScript.myindex", "3" }
 	};
 
 	static readonly Assembly game = typeof(GlobalVariables).Assembly;
@@ -48,6 +72,7 @@ public static class Host
 		Engine.reset();
 		Engine.scenes.Clear();
 		Engine.arrayLengths = arrayLengths;
+		Engine.sceneBuilt = sceneData;
 		foreach (KeyValuePair<string, string[]> scene in sceneTable)
 		{
 			Engine.scenes[scene.Key] = scene.Value.Select(gameType).Where(t => t != null).ToArray();
@@ -63,6 +88,50 @@ public static class Host
 	{
 		Type t = buildType(typeName);
 		return Engine.sceneComponent(t) ?? throw new ArgumentException("no " + typeName + " in scene " + Engine.activeScene);
+	}
+
+	const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+
+	/// <summary>Follows a path from a scene component through fields, properties, indexes and a GameObject's components by type name, for its first steps.</summary>
+	static object walk(string[] path, int steps)
+	{
+		object owner = instance(path[0]);
+		for (int i = 1; i < steps; i++)
+		{
+			if (owner == null) throw new ArgumentException(string.Join(".", path, 0, i) + " is null");
+			FieldInfo f = owner.GetType().GetField(path[i], members);
+			PropertyInfo p = f == null ? owner.GetType().GetProperty(path[i], members) : null;
+			if (owner is System.Collections.IList list && int.TryParse(path[i], out int index)) owner = list[index];
+			else if (f != null) owner = f.GetValue(owner);
+			else if (p != null) owner = p.GetValue(owner);
+			else if (owner is GameObject go) owner = go.GetComponent(buildType(path[i]));
+			else throw new ArgumentException("no " + path[i] + " in " + owner.GetType().Name);
+		}
+		return owner;
+	}
+
+	/// <summary>Sets the field, property or element at the end of a path; value gives what goes there for its type.</summary>
+	static void assign(string[] path, Func<Type, object> value)
+	{
+		object owner = walk(path, path.Length - 1) ?? throw new ArgumentException(string.Join(".", path, 0, path.Length - 1) + " is null");
+		string last = path[path.Length - 1];
+		FieldInfo f = owner.GetType().GetField(last, members);
+		PropertyInfo p = f == null ? owner.GetType().GetProperty(last, members) : null;
+		if (owner is System.Collections.IList list && int.TryParse(last, out int index)) list[index] = value(owner.GetType().IsArray ? owner.GetType().GetElementType() : owner.GetType().GetGenericArguments()[0]);
+		else if (f != null) f.SetValue(owner, value(f.FieldType));
+		else if (p != null) p.SetValue(owner, value(p.PropertyType));
+		else throw new ArgumentException("no " + last + " in " + owner.GetType().Name);
+	}
+
+	/// <summary>Applies the scene data of the tables above to the scene being built.</summary>
+	static void sceneData()
+	{
+		Func<string, bool> here = path => Engine.sceneComponent(buildType(path.Split('.')[0])) != null;
+		Func<string, object> find = path => walk(path.Split('.'), path.Split('.').Length);
+		foreach (KeyValuePair<string, int> c in childCounts.Where(c => here(c.Key))) ((GameObject)find(c.Key)).transform.GetChild(c.Value - 1);
+		foreach (string path in inactiveObjects.Where(here)) ((GameObject)find(path)).SetActive(false);
+		foreach (KeyValuePair<string, string> same in sameObjects.Where(s => here(s.Key) && here(s.Value))) assign(same.Key.Split('.'), t => find(same.Value));
+		foreach (KeyValuePair<string, string> v in fieldValues.Where(v => here(v.Key))) assign(v.Key.Split('.'), t => convert(v.Value, t));
 	}
 
 	static object convert(string text, Type t)
@@ -84,9 +153,11 @@ public static class Host
 			Engine.run(float.Parse(words[1], CultureInfo.InvariantCulture));
 			break;
 		case "call":
-			Component c = instance(target[0]);
+			Type statics = buildType(target[0]);
+			object c = target.Length > 2 || Engine.sceneComponent(statics) ? walk(target, target.Length - 1) : null;
 			string[] args = words.Length > 2 ? words[2].Split(' ') : new string[0];
-			MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(mi => mi.Name == target[1] && mi.GetParameters().Length >= args.Length).OrderBy(mi => mi.GetParameters().Length).First();
+			MethodInfo m = (c?.GetType() ?? statics).GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(mi => mi.Name == target[target.Length - 1] && mi.GetParameters().Length >= args.Length).OrderBy(mi => mi.GetParameters().Length).FirstOrDefault() ?? throw new ArgumentException("no method " + words[1]);
+			if (c == null && !m.IsStatic) instance(target[0]);
 			object[] values = m.GetParameters().Select((p, i) => i < args.Length ? convert(args[i], p.ParameterType) : Activator.CreateInstance(p.ParameterType)).ToArray();
 			try
 			{
@@ -114,18 +185,11 @@ public static class Host
 			Engine.addToScene(buildType(words[1]));
 			break;
 		case "set":
-			object owner = instance(target[0]);
 			string value = words.Length > 2 ? words[2] : "";
-			for (int i = 1; i < target.Length; i++)
-			{
-				const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
-				FieldInfo f = owner.GetType().GetField(target[i], members);
-				PropertyInfo p = f == null ? owner.GetType().GetProperty(target[i], members) : null;
-				if (f == null && p == null) throw new ArgumentException("no " + target[i] + " in " + owner.GetType().Name);
-				if (i < target.Length - 1) owner = f != null ? f.GetValue(owner) : p.GetValue(owner);
-				else if (f != null) f.SetValue(owner, convert(value, f.FieldType));
-				else p.SetValue(owner, convert(value, p.PropertyType));
-			}
+			assign(target, t => convert(value, t));
+			break;
+		case "sleep":
+			System.Threading.Thread.Sleep(TimeSpan.FromSeconds(double.Parse(words[1], CultureInfo.InvariantCulture)));
 			break;
 		case "texts":
 			foreach (Text text in Engine.findAll<Text>())
@@ -153,7 +217,7 @@ public static class Host
 			{
 				if (!command(line)) break;
 			}
-			catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidOperationException || e is IndexOutOfRangeException)
+			catch (Exception e)
 			{
 				Console.WriteLine("? " + e.Message);
 			}

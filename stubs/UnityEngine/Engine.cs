@@ -42,6 +42,9 @@ namespace UnityEngine
 		/// <summary>The host's scene data for arrays whose length a scene file sets: "Type.field" -> length (else at least 64).</summary>
 		public static Dictionary<string, int> arrayLengths = new Dictionary<string, int>();
 
+		/// <summary>The host's part of building a scene: what its scene files hold beyond the placeholders, set before its scripts wake.</summary>
+		public static Action sceneBuilt;
+
 		/// <summary>Where Debug.Log lines and logged exceptions go.</summary>
 		public static Action<string> log = Console.WriteLine;
 
@@ -162,6 +165,11 @@ namespace UnityEngine
 
 		internal static void invoke(MonoBehaviour b, string name, float time, float repeat)
 		{
+			if (method(b.GetType(), name) == null)
+			{
+				Debug.LogError("Trying to Invoke method: " + b.GetType().Name + "." + name + " couldn't be called.");
+				return;
+			}
 			invokes.Add(new Invocation { owner = b, method = name, at = Time.time + Math.Max(time, 0f), repeat = repeat });
 		}
 
@@ -324,6 +332,7 @@ namespace UnityEngine
 		/// <summary>Ends the current scene now and builds the named one, as loading it from the editor would.</summary>
 		public static void buildScene(string name)
 		{
+			if (!scenes.TryGetValue(name, out Type[] types)) throw new ArgumentException("no scene " + name);
 			foreach (GameObject go in objects.ToArray())
 			{
 				if (!go.keep && go.transform.parent == null) destroyNow(go);
@@ -331,9 +340,10 @@ namespace UnityEngine
 			invokes.RemoveAll(i => !i.owner);
 			activeScene = name;
 			sceneComponents.Clear();
-			foreach (Type t in scenes[name]) placeIntoScene(t);
+			foreach (Type t in types) placeIntoScene(t);
 			Component[] placed = sceneComponents.ToArray();
 			foreach (Component c in placed) fill(c);
+			sceneBuilt?.Invoke();
 			foreach (Component c in placed)
 			{
 				if (c is MonoBehaviour b) awake(b);
@@ -403,6 +413,12 @@ namespace UnityEngine
 							}
 							f.SetValue(c, arr);
 						}
+						else if (arrayLengths.TryGetValue(t.Name + "." + f.Name, out int length))
+						{
+							Array arr = Array.CreateInstance(et, length);
+							if (old != null) Array.Copy(old, arr, Math.Min(old.Length, length));
+							f.SetValue(c, arr);
+						}
 						else if (old == null)
 						{
 							f.SetValue(c, Array.CreateInstance(et, 0));
@@ -447,7 +463,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			bool top = copies == null;
 			if (top) copies = new Dictionary<Object, Object>();
-			GameObject copy = new GameObject(source.name + (top ? "(Clone)" : "")) { placeholder = source.placeholder, tag = source.tag };
+			GameObject copy = new GameObject(source.name + (top ? "(Clone)" : "")) { placeholder = source.placeholder, cloned = true, tag = source.tag };
 			copy.SetActive(source.activeSelf);
 			copies[source] = copy;
 			copies[source.transform] = copy.transform;

@@ -34,6 +34,10 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition;
 
+		static Vector3 lastMousePosition;
+
+		static Vector3 mouseDelta;
+
 		/// <summary>Host: press a key (or KeyCode.Mouse0..2) on the next frame and release it on the one after.</summary>
 		public static void press(KeyCode k)
 		{
@@ -50,13 +54,15 @@ namespace UnityEngine
 			down.Clear();
 			up.Clear();
 			queued.Clear();
-			mousePosition = Vector3.zero;
+			mousePosition = lastMousePosition = mouseDelta = Vector3.zero;
 		}
 
 		internal static void beginFrame()
 		{
 			down.Clear();
 			up.Clear();
+			mouseDelta = mousePosition - lastMousePosition;
+			lastMousePosition = mousePosition;
 			HashSet<KeyCode> changed = new HashSet<KeyCode>();
 			while (queued.Count > 0 && !changed.Contains(queued[0].Key))
 			{
@@ -78,7 +84,7 @@ namespace UnityEngine
 
 		public static bool anyKey { get { return held.Count > 0; } }
 
-		/// <summary>The host moves the pointer to positions, so mouse axes report no movement.</summary>
-		public static float GetAxis(string axis) { return 0f; }
+		/// <summary>"Mouse X" and "Mouse Y": the pointer's movement since the last frame, in pixels times 0.1 (the axes' default sensitivity).</summary>
+		public static float GetAxis(string axis) { return axis == "Mouse X" ? mouseDelta.x * 0.1f : axis == "Mouse Y" ? mouseDelta.y * 0.1f : 0f; }
 	}
 }

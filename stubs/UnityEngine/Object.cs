@@ -61,6 +61,8 @@ namespace UnityEngine
 
 		internal bool placeholder;
 
+		internal bool cloned;
+
 		internal bool keep;
 
 		bool active = true;
@@ -101,7 +103,7 @@ namespace UnityEngine
 				if (!c.destroyed && t.IsInstanceOfType(c)) return c;
 			}
 			if (!placeholder || destroyed || t.IsAbstract || !typeof(Component).IsAssignableFrom(t)) return null;
-			return Engine.isProjectType(t) && Engine.sceneComponent(t) ? Engine.sceneComponent(t) : Engine.addComponent(this, t);
+			return Engine.isProjectType(t) && !cloned && Engine.sceneComponent(t) ? Engine.sceneComponent(t) : Engine.addComponent(this, t);
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

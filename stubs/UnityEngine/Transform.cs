@@ -46,6 +46,7 @@ namespace UnityEngine
 
 		public Transform GetChild(int index)
 		{
+			if (destroyed) throw new MissingReferenceException("The object of type 'Transform' has been destroyed but you are still trying to access it.");
 			while (go.placeholder && children.Count <= index)
 			{
 				GameObject child = new GameObject(name + "/" + children.Count);
@@ -136,5 +137,10 @@ namespace UnityEngine
 	public class UnityException : System.Exception
 	{
 		public UnityException(string message) : base(message) { }
+	}
+
+	public class MissingReferenceException : System.Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 }

@@ -64,8 +64,8 @@ public class CardsTests
 		for (int i = 0; i < 5; i++) run.does("call CardSceneController.clickTheSack");
 		for (int sack = 0; sack < 3; sack++)
 		{
-			run.does("wait 1");
-			for (int i = 0; i < 4; i++) run.does("call CardSceneController.clickOpeningCard " + i);
+			run.does("wait 2.5");
+			Assert.All(run.scene<CardSceneController>().opcnums.Take(4), number => Assert.Equal(1f, number.color.a));
 			run.does("wait 0.5", "call CardSceneController.clickedContinue");
 		}
 		run.does("wait 3");

@@ -64,19 +64,23 @@ public class CharSelectTests
 	{
 		using Run run = charselect("levelselect");
 		TromboneCustomizer workshop = run.scene<TromboneCustomizer>();
+		GameObject window = run.scene<CharSelectController_new>().tromb_workshop;
 		run.does("call CharSelectController_new.showTrombWorkshop", "wait 1", "set TromboneCustomizer.tromb_name_field.text Brassy");
-		workshop.color_sliders[0].value = 40f;
-		run.does("call TromboneCustomizer.updateColor1 0", "call TromboneCustomizer.saveAndExit", "wait 1");
+		run.does("set TromboneCustomizer.color_sliders.0.value 40", "call TromboneCustomizer.updateColor1 0", "key Return", "wait 1");
+		Assert.False(window.activeSelf);
 		SavedCardCollection saved = SaverLoader.tempLoad(0);
 		Assert.Equal("Brassy", saved.custom_tromb_name);
 		Assert.Equal(40f, saved.chosen_custom_color_r);
 		run.does("call CharSelectController_new.showTrombWorkshop", "wait 1");
-		workshop.color_sliders[0].value = 90f;
-		run.does("call TromboneCustomizer.updateColor1 0");
+		Assert.True(window.activeSelf);
+		run.does("set TromboneCustomizer.color_sliders.0.value 90", "call TromboneCustomizer.updateColor1 0");
 		Assert.Equal(0.9f, workshop.tromb_mats[0].color.r, 3);
-		run.does("call TromboneCustomizer.cancelAndExit", "wait 1");
+		run.does("key Escape", "wait 1");
+		Assert.False(window.activeSelf);
 		Assert.Equal(0.4f, workshop.tromb_mats[0].color.r, 3);
 		Assert.Equal(40f, SaverLoader.tempLoad(0).chosen_custom_color_r);
+		run.does("key Escape", "wait 1");
+		Assert.Equal("home", Engine.activeScene);
 	}
 
 	[Fact]
@@ -104,9 +108,21 @@ public class CharSelectTests
 		Assert.NotEqual(0, GlobalVariables.chosen_characters_mp[0]);
 		Assert.Equal(0, GlobalVariables.chosen_characters_mp[1]);
 		Assert.Equal(1, GlobalVariables.chosen_vibe_mp[1]);
+		run.does("key DownArrow", "wait 0.3", "key DownArrow", "wait 0.3", "key DownArrow", "wait 0.3", "key RightArrow", "wait 0.3");
+		Assert.Equal(1, GlobalVariables.chosen_controls_mp[1]);
 		run.does("key Return", "wait 2");
 		Assert.Equal("levelselect", Engine.activeScene);
 		run.does("load charselect_mp", "wait 1", "key Escape", "wait 2");
 		Assert.Equal("home", Engine.activeScene);
+	}
+
+	[Fact]
+	public void multiplayerSelectStartsOnEachPlayersStoredChoice()
+	{
+		using Run run = new Run();
+		run.newGame();
+		GlobalVariables.localsave.progression_bass_awakenings = 3;
+		run.does("load charselect", "wait 1", "call CharSelectController_new.clickCharButton 9", "wait 0.3", "load charselect_mp", "wait 1", "key RightArrow", "wait 0.3");
+		Assert.Equal(0, GlobalVariables.chosen_characters_mp[0]);
 	}
 }

@@ -70,8 +70,8 @@ public class HomeTests
 			run.does("call HomeController." + panel[1], "wait 1");
 			Assert.False(Run.get<GameObject>(hc, panel[2]).activeSelf, panel[2]);
 		}
-		run.does("call HomeController.mainmenu_button_hover 1", "wait 0.2");
-		Assert.Equal(Run.get<string[]>(hc, "buttonstrings")[1], Run.get<Text>(hc, "desctext").text);
+		run.does("call HomeController.mainmenu_button_hover 7", "wait 0.2");
+		Assert.Equal(Run.get<string[]>(hc, "buttonstrings")[7], Run.get<Text>(hc, "desctext").text);
 	}
 
 	[Fact]
@@ -131,8 +131,10 @@ public class HomeTests
 		Assert.Equal(2, GlobalVariables.localsettings.mousecontrolmode);
 		Assert.Equal(2.5f, GlobalVariables.localsettings.sensitivity);
 		Assert.Equal(1, GlobalVariables.localsettings.mouse_movementmode);
-		run.does("call HomeController.startControlTest", "wait 0.5");
+		Assert.False(run.scene<HomeController>().controltest_camera.activeSelf);
+		run.does("call HomeController.startControlTest", "wait 0.5", "mouse 200 0", "wait 0.5");
 		Assert.Equal(2, run.scene<TestControlScript>().mousecontrolmode);
+		Assert.True(run.scene<TestControlScript>().pointer.transform.localPosition.y > 100f);
 		Assert.True(run.scene<HomeController>().controltest_camera.activeSelf);
 		run.does("key Escape", "wait 0.2");
 		Assert.False(run.scene<HomeController>().controltest_camera.activeSelf);
@@ -143,20 +145,21 @@ public class HomeTests
 	{
 		using Run run = new Run();
 		run.newGame();
+		GlobalVariables.localsave.first_time_in_homescreen = false;
 		run.does("load home");
 		HomeController hc = run.scene<HomeController>();
-		run.does("wait 1", "call HomeController.btnclick7", "wait 0.5", "call HomeController.openControlsPanel", "call HomeController.openKeyboardBindingPanel true", "wait 0.5");
+		run.does("wait 1");
+		Assert.False(Run.get<GameObject>(hc, "keyboardPopupPanel").activeSelf);
+		run.does("call HomeController.btnclick7", "wait 0.5", "call HomeController.openControlsPanel", "call HomeController.openKeyboardBindingPanel true", "wait 0.5");
 		bool before = GlobalVariables.localsettings.keyboard_tooting_keys[5];
 		Assert.Equal(before, hc.keyboard_buttons[5].selected);
-		hc.keyboard_buttons[5].toggleButton();
+		run.does("call HomeController.keyboard_buttons.5.toggleButton");
 		run.does("call HomeController.cancelKeyboardBindings", "wait 0.5");
 		Assert.Equal(before, GlobalVariables.localsettings.keyboard_tooting_keys[5]);
-		run.does("call HomeController.openKeyboardBindingPanel true", "wait 0.5");
-		hc.keyboard_buttons[5].toggleButton();
+		run.does("call HomeController.openKeyboardBindingPanel true", "wait 0.5", "call HomeController.keyboard_buttons.5.toggleButton");
 		run.does("call HomeController.saveKeyboardBindings", "wait 0.5");
 		Assert.Equal(!before, GlobalVariables.localsettings.keyboard_tooting_keys[5]);
 
-		GlobalVariables.localsave.first_time_in_homescreen = false;
 		GlobalVariables.show_keyboard_binding_message = true;
 		File.Delete(run.file("tchamp_settingsv100.dat"));
 		run.does("load home", "wait 1");

@@ -103,12 +103,15 @@ public class ResultsTests
 	{
 		using Run run = points(0.65f, 40000);
 		run.does("wait 3.5");
-		Assert.Equal("Clapping", Run.get<Animator>(run.scene<PointScenePuppetController>(), "my_animator").playing[0]);
-		run.does("load points", "wait 1");
-		GlobalVariables.gameplay_scoreperc = 0.1f;
+		Assert.Equal("Clapping", reaction(run, 0));
+		GlobalVariables.numplayers = 2;
+		GlobalVariables.gameplay_scoreperc_multiplayer = new[] { 0.1f, 0.65f, 0f, 0f };
 		run.does("load points", "wait 4.5");
-		Assert.Equal("Rejected", Run.get<Animator>(run.scene<PointScenePuppetController>(), "my_animator").playing[0]);
+		Assert.Equal("Rejected", reaction(run, 0));
+		Assert.Equal("Clapping", reaction(run, 1));
 	}
+
+	static string reaction(Run run, int player) { return Run.get<Animator>(Run.get<PointScenePuppetController[]>(run.scene<PointSceneController>(), "puppetcontrollers")[player], "my_animator").playing[0]; }
 
 	[Fact]
 	public void graphPopupOpensAndCloses()

@@ -75,13 +75,16 @@ public class TootVesselTests
 	{
 		using Run run = new Run();
 		run.newGame();
+		GlobalVariables.localsave.progression_trombone_champ = true;
 		GlobalVariables.localsave.progression_postgame_story_index = 1;
 		run.does("load tootvessel", "wait 1", "call TootVesselPostGameScript.clickOrb");
 		TootVesselPostGameScript room = run.scene<TootVesselPostGameScript>();
 		Assert.True(Run.get<AudioSource[]>(room, "sfx")[6].isPlaying);
-		run.does("wait 0.5", "call TootVesselPostGameScript.clickFloorCardButton 0", "wait 1", "call TootVesselPostGameScript.clickGridCard 1", "wait 0.5");
-		Assert.False(room.bgelements_initial[3].activeSelf);
-		run.does("call TootVesselPostGameScript.clickGridCard 0", "wait 0.5");
+		run.does("wait 0.5", "call TootVesselPostGameScript.clickFloorCardButton 0", "wait 1", "call PostGameGridCard.onClickGridCard", "wait 0.5");
+		Assert.False(room.bgelements_initial[2].activeSelf);
+		GlobalVariables.localsave.cardcollectionstatus_gold[0] = 1;
+		run.does("load tootvessel", "wait 1", "call TootVesselPostGameScript.clickFloorCardButton 0", "wait 1", "call PostGameGridCard.onClickGridCard", "wait 0.5");
+		room = run.scene<TootVesselPostGameScript>();
 		Assert.True(room.bgelements_initial[2].activeSelf);
 		Assert.False(room.bgelements_initial[3].activeSelf);
 	}
