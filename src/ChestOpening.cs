@@ -27,7 +27,7 @@ public class ChestOpening : MonoBehaviour
 		}
 		sets_shown = GlobalVariables.localsave.progression_demon_sets;
 		screenopen = true;
-		unlocktext.text = "UNLOCKED: character #" + (sets_shown + 1) + "!";
+		unlocktext.text = "UNLOCKED: trombone #" + (sets_shown + 1) + "!";
 		chestwindow.transform.localScale = new Vector3(1f, 0.001f, 1f);
 		chestwindow.SetActive(true);
 		LeanTween.scaleY(chestwindow, 1f, 0.25f).setEaseOutBounce();

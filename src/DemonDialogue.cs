@@ -60,13 +60,13 @@ public class DemonDialogue : MonoBehaviour
 			lines = new string[] { "You have given me six sets. Now I want them all.", "Every one of the fifty cards. Do you have them?" };
 			break;
 		case 7341852:
-			lines = new string[] { "You are the Trombone Champ now. Thank you, truly." };
+			lines = new string[] { "You are the champion now. Thank you, truly." };
 			break;
 		case 11215:
 			lines = new string[] { "Thank you for the cards, champion." };
 			break;
 		case 98745661:
-			lines = new string[] { "The summoning is done. Go, and become the Trombone Champ." };
+			lines = new string[] { "The summoning is done. Go, and become the champion." };
 			break;
 		default:
 			lines = new string[] { "I have all I need. For now." };
@@ -123,6 +123,7 @@ public class DemonDialogue : MonoBehaviour
 		{
 			csc.giveDemonCards();
 			GlobalVariables.localsave.progression_demon_sets = 7;
+			csc.setGridSprites();
 			GlobalVariables.localsave.lore_dump_demon = true;
 			csc.tryToSaveCollection();
 			csc.setTootsAndTurds();

@@ -8,6 +8,22 @@ public class TootVesselSceneScript : MonoBehaviour
 
 	public GameObject hatch;
 
+	public GameObject postgame;
+
+	private void Awake()
+	{
+		postgame.SetActive(GlobalVariables.localsave.progression_trombone_champ);
+		if (GlobalVariables.tootscene == "bass")
+		{
+			GlobalVariables.localsave.baboons_bass_tootvessel_seen = true;
+		}
+		else
+		{
+			GlobalVariables.localsave.baboons_tootvessel_seen = true;
+		}
+		SaverLoader.updateSavedGame();
+	}
+
 	public void tootBtnDown()
 	{
 		tootsound.loop = true;

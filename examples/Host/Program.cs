@@ -53,7 +53,8 @@ public static class Host
 	/// <summary>One object under two fields: path -> the path whose object it is.</summary>
 	public static readonly Dictionary<string, string> sameObjects = new Dictionary<string, string>
 	{
-		{ "TromboneCustomizer.full_window_gameobject", "CharSelectController_new.tromb_workshop" }
+		{ "TromboneCustomizer.full_window_gameobject", "CharSelectController_new.tromb_workshop" },
+		{ "TootVesselSceneScript.postgame", "TootVesselPostGameScript.gameObject" }
 	};
 
 	/// <summary>Values the scene file sets on its objects: path -> value.</summary>

@@ -33,6 +33,7 @@ public class CardsTests
 		run.does("wait 5");
 		Assert.Equal("tootvessel", Engine.activeScene);
 		Assert.Equal("bass", GlobalVariables.tootscene);
+		Assert.True(SaverLoader.tempLoad(0).baboons_bass_tootvessel_seen);
 		run.does("load cards", "wait 3", "call CardSceneController.clickCard 45", "wait 0.5");
 		for (int i = 0; i < 10; i++) run.does("call CardSceneController.clickSecretButton");
 		run.does("wait 5");
@@ -160,13 +161,14 @@ public class CardsTests
 		Assert.True(saved.lore_dump_demon);
 		Assert.Equal(1, saved.cardcollectionstatus[3]);
 		Assert.Equal(-1, saved.cardcollectionstatus[4]);
+		Assert.DoesNotContain(Run.get<GridCardScript[]>(run.scene<CardSceneController>(), "allgridcardscripts"), card => card.penta.activeSelf);
 		Assert.True(run.scene<ChestOpening>().screenopen);
-		Assert.Equal("UNLOCKED: character #8!", run.scene<ChestOpening>().unlocktext.text);
+		Assert.Equal("UNLOCKED: trombone #8!", run.scene<ChestOpening>().unlocktext.text);
 		run.does("call ChestOpening.clickCloseChest", "wait 0.5");
 		Assert.False(run.scene<ChestOpening>().screenopen);
 		run.does("call DemonDialogue.clickContinue", "load cards", "wait 3");
 		summonDemon(run);
-		Assert.Equal("The summoning is done. Go, and become the Trombone Champ.", run.scene<DemonDialogue>().diagtext.text);
+		Assert.Equal("The summoning is done. Go, and become the champion.", run.scene<DemonDialogue>().diagtext.text);
 		run.does("call DemonDialogue.clickContinue", "load cards", "wait 3");
 		summonDemon(run);
 		Assert.Equal("I have all I need. For now.", run.scene<DemonDialogue>().diagtext.text);

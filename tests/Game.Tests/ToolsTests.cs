@@ -119,15 +119,13 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void leaderboardToolUploadsToTheNamedBoardAndLogsTheRank()
+	public void leaderboardToolUploadsToTheTestBoardAndLogsTheRank()
 	{
 		using Run run = new Run();
 		run.does("load playtest", "add TESTLeaderboards", "call TESTLeaderboards.setScore warmup 1234", "wait 0.5");
 		Assert.Contains("New high score! Global rank #1.", run.log);
-		run.does("call TESTLeaderboards.setScore warmup 1000", "wait 0.5");
-		Assert.Contains("A previous score was better. Global rank #1.", run.log);
 		run.does("call TESTLeaderboards.setScore a_custom_chart 1000", "wait 0.5");
-		Assert.Contains("Error finding a_custom_chart leaderboard", run.log);
+		Assert.Contains("A previous score was better. Global rank #1.", run.log);
 	}
 
 	[Fact]

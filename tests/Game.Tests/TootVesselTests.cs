@@ -3,10 +3,11 @@ using Xunit;
 
 public class TootVesselTests
 {
-	static Run vessel(int sranks)
+	static Run vessel(int sranks, bool champ = false)
 	{
 		Run run = new Run();
 		run.newGame();
+		GlobalVariables.localsave.progression_trombone_champ = champ;
 		for (int i = 0; i < sranks; i++) GlobalVariables.localsave.data_trackscores[i][1] = "S";
 		run.does("load tootvessel", "wait 1");
 		return run;
@@ -18,6 +19,10 @@ public class TootVesselTests
 	public void tootButtonSoundsWhileHeld()
 	{
 		using Run run = vessel(0);
+		Assert.False(run.scene<TootVesselPostGameScript>().gameObject.activeSelf);
+		Assert.Equal(0, GlobalVariables.localsave.progression_postgame_story_index);
+		Assert.True(SaverLoader.tempLoad(0).baboons_tootvessel_seen);
+		Assert.False(SaverLoader.tempLoad(0).baboons_bass_tootvessel_seen);
 		run.does("call TootSceneButton.OnPointerDown", "wait 2");
 		Assert.True(run.scene<TootVesselSceneScript>().tootsound.isPlaying);
 		run.does("call TootSceneButton.OnPointerUp", "wait 0.1");
@@ -60,7 +65,7 @@ public class TootVesselTests
 	[Fact]
 	public void postGameOrbRoomTalksAndContinueSteps()
 	{
-		using Run run = vessel(0);
+		using Run run = vessel(0, true);
 		TootVesselPostGameScript room = run.scene<TootVesselPostGameScript>();
 		Assert.Equal(1, GlobalVariables.localsave.progression_postgame_story_index);
 		Assert.Equal("orb_room", Run.get<string>(room, "scene_phase"));
@@ -94,6 +99,7 @@ public class TootVesselTests
 	{
 		using Run run = new Run();
 		run.newGame();
+		GlobalVariables.localsave.progression_trombone_champ = true;
 		GlobalVariables.localsave.progression_postgame_story_index = 5;
 		run.does("load tootvessel", "wait 1");
 		TootVesselPostGameScript room = run.scene<TootVesselPostGameScript>();
