@@ -16,6 +16,10 @@ public class GameController : MonoBehaviour
 
 	public PauseCanvasController pausecontroller;
 
+	public TestControlScript controls;
+
+	private ScoreKeeper score;
+
 	private float tracktime;
 
 	private float beattime;
@@ -32,6 +36,16 @@ public class GameController : MonoBehaviour
 		bgcontroller.songname = freeplay ? "freeplay" : GlobalVariables.chosen_track;
 		bgcontroller.setUpBGControllerRefs();
 		curtaincontroller.doSpotLightAnim();
+		controls.mousecontrolmode = GlobalVariables.localsettings.mousecontrolmode;
+		controls.mouse_movementmode = GlobalVariables.localsettings.mouse_movementmode;
+		controls.sensitivity = GlobalVariables.localsettings.sensitivity;
+		controls.mouse_smoothing = GlobalVariables.localsettings.mouse_smoothing;
+		controls.startControlTest();
+		if (!freeplay)
+		{
+			score = new ScoreKeeper(GlobalVariables.chosen_track, GlobalVariables.chosen_track_data.tempo);
+			score.publish();
+		}
 	}
 
 	private void Update()
@@ -47,6 +61,7 @@ public class GameController : MonoBehaviour
 			return;
 		}
 		tracktime += Time.deltaTime;
+		score.sample(tracktime, Input.GetMouseButton(0) && !GlobalVariables.localsettings.disable_mouse_tooting, controls.pointer.transform.localPosition.y);
 		beattime += Time.deltaTime;
 		float beatlength = 60f / GlobalVariables.chosen_track_data.tempo;
 		if (beattime >= beatlength)
@@ -60,6 +75,7 @@ public class GameController : MonoBehaviour
 		if (tracktime >= GlobalVariables.chosen_track_data.length)
 		{
 			trackended = true;
+			score.publish();
 			curtaincontroller.closeCurtain(true);
 		}
 	}

@@ -26,6 +26,8 @@ public class GameControllerSwitch : MonoBehaviour
 
 	private float tracktime;
 
+	private ScoreKeeper[] scores = new ScoreKeeper[4];
+
 	private bool trackended;
 
 	private void Start()
@@ -41,7 +43,9 @@ public class GameControllerSwitch : MonoBehaviour
 			players[i].controller_choice = GlobalVariables.chosen_controls_mp[i];
 			players[i].initializeTromboneAudio(GlobalVariables.chosen_soundset_mp[i]);
 			players[i].readytoplay = true;
+			scores[i] = new ScoreKeeper(GlobalVariables.chosen_track, GlobalVariables.chosen_track_data.tempo);
 		}
+		scores[0].publish();
 		curtaincontroller.doSpotLightAnim();
 	}
 
@@ -56,10 +60,30 @@ public class GameControllerSwitch : MonoBehaviour
 			players[i].doMovementControl();
 			players[i].doTootingControl();
 		}
+		if (!curtaincontroller.doneanimating)
+		{
+			return;
+		}
 		tracktime += Time.deltaTime;
+		for (int i = 0; i < numplayers; i++)
+		{
+			scores[i].sample(tracktime, players[i].playing_note, players[i].my_playerdot.transform.localPosition.y);
+			players[i].score_totalscore = scores[i].totalscore;
+			players[i].score_multiplier = scores[i].multiplier;
+			players[i].score_singlenotescore_average = scores[i].singlenotescore_average;
+			players[i].score_singlenotescore_numsamples = scores[i].singlenotescore_numsamples;
+			players[i].score_singlenotescore_total = scores[i].singlenotescore_total;
+		}
 		if (GlobalVariables.chosen_track_data != null && tracktime >= GlobalVariables.chosen_track_data.length)
 		{
 			trackended = true;
+			for (int i = 0; i < numplayers; i++)
+			{
+				players[i].score_totalpercentagescore = scores[i].percentage();
+				GlobalVariables.gameplay_scoreperc_multiplayer[i] = scores[i].percentage();
+				GlobalVariables.gameplay_scoretotals_multiplayer[i] = (int)scores[i].totalscore;
+			}
+			scores[0].publish();
 			curtaincontroller.closeCurtain(true);
 		}
 	}

@@ -22,7 +22,7 @@ public static class Host
 		{ "charselect_mp", new[] { "CharSelectControllerMP" } },
 		{ "levelselect", new[] { "LevelSelectClipPlayer" } },
 		{ "tutorial", new[] { "TutorialController" } },
-		{ "gameplay", new[] { "GameController", "BGController", "ConfettiMaker", "CurtainController", "PauseCanvasController", "HumanPuppetController", "RainbowEffect", "CustomCursorGameplay" } },
+		{ "gameplay", new[] { "GameController", "BGController", "ConfettiMaker", "CurtainController", "PauseCanvasController", "HumanPuppetController", "RainbowEffect", "CustomCursorGameplay", "TestControlScript" } },
 		{ "gameplay_switch", new[] { "GameControllerSwitch", "PlayerController", "CurtainController", "HumanPuppetController", "AudioClipsTromb" } },
 		{ "points", new[] { "PointSceneController", "ConfettiMaker", "LeaderboardManager", "ScoreGraph", "PointScenePuppetController", "SaveIconAnimator" } },
 		{ "cards", new[] { "CardSceneController", "ConfettiMaker", "DemonDialogue", "DemonController", "PentagramEffect", "UnlockableBall", "ChestOpening", "MuteBtn", "SaveIconAnimator" } },

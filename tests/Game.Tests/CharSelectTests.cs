@@ -51,6 +51,7 @@ public class CharSelectTests
 		run.does("key Return", "wait 1");
 		Assert.Equal("gameplay", Engine.activeScene);
 		GlobalVariables.scene_destination = "einefinal";
+		SaverLoader.loadTrackData("einefinal");
 		run.does("load charselect", "wait 1", "call CharSelectController_new.clickOk", "wait 1");
 		Assert.Equal("gameplay", Engine.activeScene);
 		run.does("load charselect", "wait 1", "call CharSelectController_new.clickBack", "wait 1");

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -36,6 +37,60 @@ public class GameplayTests
 		Assert.Equal("gameplay", Engine.activeScene);
 		untilScene(run, 5);
 		Assert.Equal("points", Engine.activeScene);
+	}
+
+	[Fact]
+	public void aPerfectRunScoresTheChartsMaximumShowsItAtPointsAndRetryPlaysItAgain()
+	{
+		using Run run = gameplay("warmup");
+		run.does("mouse 960 540", "hold Mouse0");
+		untilScene(run, 80);
+		Assert.Equal("points", Engine.activeScene);
+		Assert.Equal(new[] { 0, 0, 0, 0, 8 }, GlobalVariables.gameplay_notescores);
+		Assert.Equal(1f, GlobalVariables.gameplay_scoreperc);
+		run.does("wait 5");
+		Assert.Contains(GlobalVariables.gameplay_scoretotal.ToString("n0"), run.texts());
+		Assert.Contains("S", run.texts());
+		run.does("add TESTfindmaxscores", "set TESTfindmaxscores.track_tag warmup", "wait 0.5");
+		for (int i = 0; i < 40 && !run.log.Contains("warmup / " + GlobalVariables.gameplay_scoretotal); i++) Thread.Sleep(50);
+		Assert.Contains("warmup / " + GlobalVariables.gameplay_scoretotal, run.log);
+		run.does("wait 1", "call PointSceneController.clickRetry", "wait 3");
+		Assert.Equal("gameplay", Engine.activeScene);
+		Assert.Equal(0, GlobalVariables.gameplay_scoretotal);
+		untilScene(run, 80);
+		Assert.Equal(1f, GlobalVariables.gameplay_scoreperc);
+	}
+
+	[Fact]
+	public void aMissedNoteEndsTheStreakAndARunWithoutTootingIsAllNasties()
+	{
+		using Run run = gameplay("warmup");
+		run.does("mouse 960 540", "hold Mouse0", "wait 6.2", "release Mouse0", "wait 2.2", "hold Mouse0");
+		untilScene(run, 80);
+		Assert.Equal(new[] { 1, 0, 0, 0, 7 }, GlobalVariables.gameplay_notescores);
+		Assert.Equal(new[] { 0f, 1f, 2f, 0f, 1f, 2f, 3f, 4f }, GlobalVariables.gameplay_allnotescores.ConvertAll(n => n[1]));
+		run.does("release Mouse0", "wait 3", "call PointSceneController.clickRetry", "wait 3");
+		untilScene(run, 80);
+		run.does("wait 5");
+		Assert.Equal(new[] { 8, 0, 0, 0, 0 }, GlobalVariables.gameplay_notescores);
+		Assert.Contains("F", run.texts());
+	}
+
+	[Fact]
+	public void offPitchNotesGradeLowerAndTheSettingsDecideWhatToots()
+	{
+		using Run run = gameplay("warmup");
+		run.does("mouse 960 570", "hold Mouse0");
+		untilScene(run, 80);
+		Assert.Equal(new[] { 0, 0, 8, 0, 0 }, GlobalVariables.gameplay_notescores);
+		GlobalVariables.localsettings.disable_mouse_tooting = true;
+		run.does("mouse 960 540", "wait 1", "call PointSceneController.clickRetry", "wait 3");
+		untilScene(run, 80);
+		Assert.Equal(new[] { 8, 0, 0, 0, 0 }, GlobalVariables.gameplay_notescores);
+		GlobalVariables.localsettings.acc_autotoot = true;
+		run.does("wait 1", "call PointSceneController.clickRetry", "wait 3");
+		untilScene(run, 80);
+		Assert.Equal(new[] { 0, 0, 0, 0, 8 }, GlobalVariables.gameplay_notescores);
 	}
 
 	[Fact]
@@ -149,10 +204,34 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void switchScoresEachPlayerFromWhenTheCurtainOpens()
+	{
+		using Run run = new Run();
+		run.newGame();
+		SaverLoader.loadTrackData("warmup");
+		GlobalVariables.numplayers = 2;
+		GlobalVariables.chosen_controls_mp = new[] { 0, 1, 0, 0 };
+		run.does("load gameplay_switch", "mouse 960 540", "wait 4.7");
+		for (int note = 0; note < 8; note++) run.does("hold Mouse0", "wait 1.6", "release Mouse0", "wait 0.8");
+		run.does("wait 49.1");
+		GameControllerSwitch game = run.scene<GameControllerSwitch>();
+		Assert.False(Run.get<bool>(game, "trackended"));
+		run.does("wait 2");
+		Assert.True(Run.get<bool>(game, "trackended"));
+		Assert.Equal(new[] { 1f, 0f }, GlobalVariables.gameplay_scoreperc_multiplayer[..2]);
+		Assert.Equal(new[] { 216000, 0 }, GlobalVariables.gameplay_scoretotals_multiplayer[..2]);
+		Assert.Equal(216000f, game.players[0].score_totalscore);
+		Assert.Equal(1f, game.players[0].score_totalpercentagescore);
+		Assert.Equal(new[] { 0, 0, 0, 0, 8 }, GlobalVariables.gameplay_notescores);
+		Assert.Equal(1f, GlobalVariables.gameplay_scoreperc);
+	}
+
+	[Fact]
 	public void tutorialSlidesStepAndStartLoadsGameplay()
 	{
 		using Run run = new Run();
 		run.newGame();
+		SaverLoader.loadTrackData("warmup");
 		run.does("load tutorial", "wait 1");
 		TutorialController tutorial = run.scene<TutorialController>();
 		string first = tutorial.tutorial_textfield.text;
