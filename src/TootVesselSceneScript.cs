@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class TootVesselSceneScript : MonoBehaviour
 {
@@ -22,6 +23,15 @@ public class TootVesselSceneScript : MonoBehaviour
 			GlobalVariables.localsave.baboons_tootvessel_seen = true;
 		}
 		SaverLoader.updateSavedGame();
+	}
+
+	private void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && !postgame.activeSelf)
+		{
+			LeanTween.cancelAll();
+			SceneManager.LoadScene("home");
+		}
 	}
 
 	public void tootBtnDown()

@@ -91,17 +91,17 @@ public static class Host
 		return Engine.sceneComponent(t) ?? throw new ArgumentException("no " + typeName + " in scene " + Engine.activeScene);
 	}
 
-	const BindingFlags members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+	const BindingFlags members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 
-	/// <summary>Follows a path from a scene component through fields, properties, indexes and a GameObject's components by type name, for its first steps.</summary>
+	/// <summary>Follows a path from a scene component, or a class's static members, through fields, properties, indexes and a GameObject's components by type name, for its first steps.</summary>
 	static object walk(string[] path, int steps)
 	{
-		object owner = instance(path[0]);
+		object owner = typeof(Component).IsAssignableFrom(buildType(path[0])) ? instance(path[0]) : buildType(path[0]);
 		for (int i = 1; i < steps; i++)
 		{
 			if (owner == null) throw new ArgumentException(string.Join(".", path, 0, i) + " is null");
-			FieldInfo f = owner.GetType().GetField(path[i], members);
-			PropertyInfo p = f == null ? owner.GetType().GetProperty(path[i], members) : null;
+			FieldInfo f = (owner as Type ?? owner.GetType()).GetField(path[i], members);
+			PropertyInfo p = f == null ? (owner as Type ?? owner.GetType()).GetProperty(path[i], members) : null;
 			if (owner is System.Collections.IList list && int.TryParse(path[i], out int index)) owner = list[index];
 			else if (f != null) owner = f.GetValue(owner);
 			else if (p != null) owner = p.GetValue(owner);
@@ -116,8 +116,8 @@ public static class Host
 	{
 		object owner = walk(path, path.Length - 1) ?? throw new ArgumentException(string.Join(".", path, 0, path.Length - 1) + " is null");
 		string last = path[path.Length - 1];
-		FieldInfo f = owner.GetType().GetField(last, members);
-		PropertyInfo p = f == null ? owner.GetType().GetProperty(last, members) : null;
+		FieldInfo f = (owner as Type ?? owner.GetType()).GetField(last, members);
+		PropertyInfo p = f == null ? (owner as Type ?? owner.GetType()).GetProperty(last, members) : null;
 		if (owner is System.Collections.IList list && int.TryParse(last, out int index)) list[index] = value(owner.GetType().IsArray ? owner.GetType().GetElementType() : owner.GetType().GetGenericArguments()[0]);
 		else if (f != null) f.SetValue(owner, value(f.FieldType));
 		else if (p != null) p.SetValue(owner, value(p.PropertyType));

@@ -27,6 +27,8 @@ public class TootVesselTests
 		Assert.True(run.scene<TootVesselSceneScript>().tootsound.isPlaying);
 		run.does("call TootSceneButton.OnPointerUp", "wait 0.1");
 		Assert.False(run.scene<TootVesselSceneScript>().tootsound.isPlaying);
+		run.does("key Escape", "wait 1");
+		Assert.Equal("home", Engine.activeScene);
 	}
 
 	[Fact]
@@ -108,7 +110,9 @@ public class TootVesselTests
 		Assert.Equal(6, GlobalVariables.localsave.progression_postgame_story_index);
 		run.does("key Escape", "wait 1");
 		Assert.Equal(6, SaverLoader.tempLoad(0).progression_postgame_story_index);
+		Assert.Equal("tootvessel", Engine.activeScene);
 		run.does("wait 2.5");
 		Assert.Equal("home", Engine.activeScene);
+		Assert.Single(run.log, "[scene] home");
 	}
 }
