@@ -74,7 +74,7 @@ public class GameControllerSwitch : MonoBehaviour
 			players[i].score_singlenotescore_numsamples = scores[i].singlenotescore_numsamples;
 			players[i].score_singlenotescore_total = scores[i].singlenotescore_total;
 		}
-		if (GlobalVariables.chosen_track_data != null && tracktime >= GlobalVariables.chosen_track_data.length)
+		if (tracktime >= GlobalVariables.chosen_track_data.length)
 		{
 			trackended = true;
 			for (int i = 0; i < numplayers; i++)

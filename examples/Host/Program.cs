@@ -100,8 +100,9 @@ public static class Host
 		for (int i = 1; i < steps; i++)
 		{
 			if (owner == null) throw new ArgumentException(string.Join(".", path, 0, i) + " is null");
-			FieldInfo f = (owner as Type ?? owner.GetType()).GetField(path[i], members);
-			PropertyInfo p = f == null ? (owner as Type ?? owner.GetType()).GetProperty(path[i], members) : null;
+			Type holder = owner as Type ?? owner.GetType();
+			FieldInfo f = holder.GetField(path[i], members);
+			PropertyInfo p = f == null ? holder.GetProperty(path[i], members) : null;
 			if (owner is System.Collections.IList list && int.TryParse(path[i], out int index)) owner = list[index];
 			else if (f != null) owner = f.GetValue(owner);
 			else if (p != null) owner = p.GetValue(owner);
@@ -116,8 +117,9 @@ public static class Host
 	{
 		object owner = walk(path, path.Length - 1) ?? throw new ArgumentException(string.Join(".", path, 0, path.Length - 1) + " is null");
 		string last = path[path.Length - 1];
-		FieldInfo f = (owner as Type ?? owner.GetType()).GetField(last, members);
-		PropertyInfo p = f == null ? (owner as Type ?? owner.GetType()).GetProperty(last, members) : null;
+		Type holder = owner as Type ?? owner.GetType();
+		FieldInfo f = holder.GetField(last, members);
+		PropertyInfo p = f == null ? holder.GetProperty(last, members) : null;
 		if (owner is System.Collections.IList list && int.TryParse(last, out int index)) list[index] = value(owner.GetType().IsArray ? owner.GetType().GetElementType() : owner.GetType().GetGenericArguments()[0]);
 		else if (f != null) f.SetValue(owner, value(f.FieldType));
 		else if (p != null) p.SetValue(owner, value(p.PropertyType));
