@@ -17,6 +17,7 @@ public class BabbleController : MonoBehaviour
     public void doBabbles(int numbabbles)
     {
         babbleplayer.Stop();
+        CancelInvoke("singleBabble");
         if (numbabbles < 1)
         {
             numbabbles = 1;

@@ -245,6 +245,7 @@ public class CharSelectController : MonoBehaviour
 		if (GlobalVariables.chosen_character < 4)
 		{
 			selectedportrait[0] = true;
+			selectedcolor1 = GlobalVariables.chosen_character;
 			selectCharacter(0, true);
 			showHover(0, true);
 			selectColor(GlobalVariables.chosen_character, true);
@@ -253,6 +254,7 @@ public class CharSelectController : MonoBehaviour
 		else if (GlobalVariables.chosen_character < 8)
 		{
 			selectedportrait[1] = true;
+			selectedcolor2 = GlobalVariables.chosen_character - 4;
 			selectCharacter(1, true);
 			showHover(1, true);
 			selectColor(GlobalVariables.chosen_character, true);
@@ -1566,7 +1568,7 @@ public class CharSelectController : MonoBehaviour
 
 					if (charnum == 0 || charnum == 1)
 					{
-						playSFX(0);
+						sfx_charnames.Play();
 					}
 
 					playSFX(0);

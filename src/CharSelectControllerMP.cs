@@ -201,7 +201,7 @@ public class CharSelectControllerMP : MonoBehaviour {
                 {
                     thepanel.selection = GlobalVariables.chosen_controls_mp[i];
                 }
-                thepanel.selection = all_panel_values[p].IndexOf(thepanel.selection);
+                thepanel.selection = Math.Max(0, all_panel_values[p].IndexOf(thepanel.selection));
 
 
 
@@ -329,6 +329,7 @@ public class CharSelectControllerMP : MonoBehaviour {
         charselectboxes_all[playernum] = box;
 
         LeanTween.cancel(box.arrow);
+        LeanTween.moveLocalY(box.arrow, arrow_y_positions[box.selected_panel], 0.2f).setEaseOutQuint();
         box.arrow.transform.localScale = new Vector3(1.5f, 0.9f, 1);
         LeanTween.scale(box.arrow, new Vector3(0.75f, 0.75f, 1), 0.15f).setEaseOutQuart();
 

@@ -205,7 +205,7 @@ public class LatencyController : MonoBehaviour {
 			
 			float fl = (float)avg_latency + offbeatadjust * 1000f;
 			
-			float g = fl * 0.5f * 0.5f;
+			float g = fl * 0.5f;
 			
 			avg_latency = (int)Mathf.Floor(g);
 			

@@ -38,8 +38,15 @@ public class SaverLoader : MonoBehaviour
 			SaverLoader.logMessage(" --- FILE FOUND: " + SaverLoader.saveLocation());
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 			FileStream fileStream = File.Open(SaverLoader.saveLocation(), FileMode.Open);
-			SavedCardCollection localsave = (SavedCardCollection)binaryFormatter.Deserialize(fileStream);
-			fileStream.Close();
+			SavedCardCollection localsave;
+			try
+			{
+				localsave = (SavedCardCollection)binaryFormatter.Deserialize(fileStream);
+			}
+			finally
+			{
+				fileStream.Close();
+			}
 			fileStream = null;
 			GlobalVariables.localsave = localsave;
 			if (GlobalVariables.localsave.mute_menu_music)
@@ -165,8 +172,15 @@ public class SaverLoader : MonoBehaviour
 			SaverLoader.logMessage("FILE FOUND: " + SaverLoader.saveLocation());
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 			FileStream fileStream = File.Open(SaverLoader.saveLocation(), FileMode.Open);
-			SavedCardCollection result = (SavedCardCollection)binaryFormatter.Deserialize(fileStream);
-			fileStream.Close();
+			SavedCardCollection result;
+			try
+			{
+				result = (SavedCardCollection)binaryFormatter.Deserialize(fileStream);
+			}
+			finally
+			{
+				fileStream.Close();
+			}
 			fileStream = null;
 			return result;
 		}
@@ -291,7 +305,7 @@ public class SaverLoader : MonoBehaviour
 			{
 				SaverLoader.logMessage("<!> Tried to load settings but encountered an error. Making new settings file.");
 				fileStream.Dispose();
-				GlobalVariables.localsettings = SaverLoader.createNewSettings();
+				result = GlobalVariables.localsettings = SaverLoader.createNewSettings();
 			}
 			fileStream = null;
 			binaryFormatter = null;
@@ -561,6 +575,7 @@ public class SaverLoader : MonoBehaviour
 		if (!flag)
 		{
 			SaverLoader.logMessage("ERROR: For some reason, could not find an entry in data_trackscores matching " + songtag);
+			return;
 		}
 		List<int> list = new List<int>();
 		SaverLoader.logMessage("OLD SCORES:");

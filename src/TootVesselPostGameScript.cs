@@ -372,7 +372,7 @@ public class TootVesselPostGameScript : MonoBehaviour
             sfx[5].Play();
 
             LeanTween.moveLocalY(gridcard_panel, -1200f, 0.22f).setEaseInQuart();
-            LeanTween.alphaCanvas(gridcard_canvasgroup, 1f, 0.25f).setEaseInQuart();
+            LeanTween.alphaCanvas(gridcard_canvasgroup, 0f, 0.25f).setEaseInQuart();
         }
     }
 

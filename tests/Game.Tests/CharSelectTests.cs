@@ -88,7 +88,10 @@ public class CharSelectTests
 	public void olderSelectScreenSetsTheSameChoicesAndNavigates()
 	{
 		using Run run = charselect("levelselect");
-		run.does("add CharSelectController", "wait 1", "call CharSelectController.clickChr1", "wait 0.3", "call CharSelectController.clickSfx1", "wait 0.3", "call CharSelectController.clickVibe2", "wait 0.3", "call CharSelectController.clickTmb1", "wait 0.3");
+		GlobalVariables.chosen_character = 2;
+		run.does("add CharSelectController", "wait 1", "call CharSelectController.clickChr0", "wait 0.3");
+		Assert.Equal(2, GlobalVariables.chosen_character);
+		run.does("call CharSelectController.clickChr1", "wait 0.3", "call CharSelectController.clickSfx1", "wait 0.3", "call CharSelectController.clickVibe2", "wait 0.3", "call CharSelectController.clickTmb1", "wait 0.3");
 		Assert.Equal(4, GlobalVariables.chosen_character);
 		Assert.Equal(1, GlobalVariables.chosen_soundset);
 		Assert.Equal(1, GlobalVariables.chosen_vibe);
@@ -123,7 +126,7 @@ public class CharSelectTests
 		using Run run = new Run();
 		run.newGame();
 		GlobalVariables.localsave.progression_bass_awakenings = 3;
-		run.does("load charselect", "wait 1", "call CharSelectController_new.clickCharButton 9", "wait 0.3", "load charselect_mp", "wait 1", "key RightArrow", "wait 0.3");
+		run.does("load charselect", "wait 1", "call CharSelectController_new.clickCharButton 9", "wait 0.3", "call CharSelectController_new.clickTrombButton 8", "wait 0.3", "load charselect_mp", "wait 1", "key RightArrow", "wait 0.3");
 		Assert.Equal(0, GlobalVariables.chosen_characters_mp[0]);
 	}
 }

@@ -198,6 +198,8 @@ public class HomeTests
 		run.does("call HomeController.openLatencyPanel", "call LatencyController.clickReset", "call LatencyController.clickConfirm", "wait 0.5");
 		Assert.Equal(0, GlobalVariables.localsettings.latencyadjust);
 		Assert.Equal(0, GlobalVariables.localsettings.scroll_mode);
+		run.does("set GlobalVariables.localsettings.latencyadjust 100", "call HomeController.openLatencyPanel", "set LatencyController.beat_timer 0.6", "call LatencyController.clickBeatButton");
+		Assert.Equal(100, run.scene<LatencyController>().avg_latency);
 	}
 
 	[Fact]

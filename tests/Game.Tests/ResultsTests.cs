@@ -48,6 +48,16 @@ public class ResultsTests
 	}
 
 	[Fact]
+	public void aTrackWithoutASavedRowLeavesTheOtherRowsAlone()
+	{
+		using Run run = points(0.85f, 50000, track: "mychart", setup: s => GlobalVariables.chosen_track_data = new SingleTrackData { trackref = "mychart", trackname_long = "My Chart" });
+		run.does("wait 4.5");
+		SavedCardCollection saved = SaverLoader.tempLoad(0);
+		Assert.Equal(new[] { "warmup", "-", "0", "0", "0", "0", "0" }, row(saved, "warmup"));
+		Assert.Equal(276, saved.currency_toots);
+	}
+
+	[Fact]
 	public void practiceRunEarnsScaledTootsAndRecordsNoScore()
 	{
 		using Run run = points(0.85f, 50000, 0.5f);
