@@ -211,7 +211,7 @@ fg8.transform.localScale = new Vector3(-1f,1f,1f);
     LeanTween.moveLocalY(fg1,20f,0.1f).setEaseLinear();
   } else if(s == "rosamunde") {
     doBGEffect("spiral");
-    confettimaker.confcolors = new Color[3];
+    confettimaker.confcolors = new Color[2];
     confettimaker.confcolors[0] = new Color(1f,1f,1f);
     confettimaker.confcolors[1] = new Color(0.21f,0.80f,1f);
     tickontempo = true;

@@ -56,6 +56,7 @@ public class LevelSelectClipPlayer : MonoBehaviour
         && clipPlayer.time > (clipPlayer.clip.length - 0.05f)) // built-in clip end detection didnt work for some reason
         {
             clipPlayer.Stop();
+            Destroy(clipPlayer.clip);
             clipPlayer.clip = null;
             startCrossFade(-1f);
         }
@@ -92,6 +93,7 @@ public class LevelSelectClipPlayer : MonoBehaviour
             else
             {
                 AudioClip streamingClip = DownloadHandlerAudioClip.GetContent(www);
+                Destroy(clipPlayer.clip);
                 clipPlayer.clip = streamingClip;
                 clipPlayer.volume = 0f;
                 startCrossFade(1f);
@@ -105,6 +107,7 @@ public class LevelSelectClipPlayer : MonoBehaviour
         if (clipPlayer.clip != null)
         {
             clipPlayer.Stop();
+            Destroy(clipPlayer.clip);
             clipPlayer.clip = null;
         }
         clipcounter = 0f;

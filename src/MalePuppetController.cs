@@ -76,7 +76,7 @@ public class MalePuppetController : MonoBehaviour
     void Start()
     {
         // Yaw swings between 10 and -68 degrees over 6 s each way, with x fixed at -90.
-        LeanTween.value(10f,-68f, 6f).setLoopPingPong().setEaseInOutQuart().setOnUpdate(
+        LeanTween.value(gameObject, 10f,-68f, 6f).setLoopPingPong().setEaseInOutQuart().setOnUpdate(
             (float val)=>
             {
                 p_parent.transform.localEulerAngles = new Vector3(-90f,val,0);
@@ -134,13 +134,13 @@ public class MalePuppetController : MonoBehaviour
         tempo = t;
         // Each half-cycle takes 30/tempo seconds: at tempo 120, spinex swings from -30 to 30 in
         // 0.25 s and bouncez from 0 to 10 in 0.125 s.
-        LeanTween.value(-30f,30f, 30f/tempo).setLoopPingPong().setEaseInOutQuad().setOnUpdate(
+        LeanTween.value(gameObject, -30f,30f, 30f/tempo).setLoopPingPong().setEaseInOutQuad().setOnUpdate(
             (float val)=>
             {
                 spinex = val;
             }
         );
-        LeanTween.value(0f,10f, (30f/tempo)*0.5f).setLoopPingPong().setEaseInOutQuad().setOnUpdate(
+        LeanTween.value(gameObject, 0f,10f, (30f/tempo)*0.5f).setLoopPingPong().setEaseInOutQuad().setOnUpdate(
             (float val)=>
             {
                 bouncez = val;

@@ -210,7 +210,7 @@ public class PauseCanvasController : MonoBehaviour
 				gc_switch.pauseRetryLevel();
 			}
 
-			if (gc.track_is_pausable) {
+			if (gc != null && gc.track_is_pausable) {
 				curtaincontroller.closeCurtain(false);
 			}
 		}
@@ -231,7 +231,7 @@ public class PauseCanvasController : MonoBehaviour
 				gc_switch.pauseQuitLevel();
 			}
 
-			if (gc.track_is_pausable) {
+			if (gc != null && gc.track_is_pausable) {
 				curtaincontroller.closeCurtain(false);
 			}
 		}

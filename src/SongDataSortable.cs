@@ -31,7 +31,7 @@ public class SongDataSortable : MonoBehaviour
     string[][] data_tracktitles = new string[][]{
         new string[]{"Warm-Up", "Warm-Up", "warmup", "n/a", "n/a", "Warm-Up", "Warm up your trombone with this simple warm-up. Perfect for first-timers!", "1", "72", "100"},
 
-        new string[]{"Take Me Out To The Ball Game", "ballgame", "Ball Game", "1908", "Norworth & Von Tilzer", "Singalong", "This has become the theme song of North American baseball, although neither of the song's authors had attended a game at the time of its writing.", "3", "86", "60"},
+        new string[]{"Take Me Out To The Ball Game", "Ball Game", "ballgame", "1908", "Norworth & Von Tilzer", "Singalong", "This has become the theme song of North American baseball, although neither of the song's authors had attended a game at the time of its writing.", "3", "86", "60"},
         new string[]{"Old Gray Mare", "Old Gray Mare", "mare", "1887", "Thomas F. McNulty ", "Folk", "Written by the seven-time Mayor of Baltimore, Maryland, some believe this song is about the horse ''Lady Suffolk.''", "5", "77", "162"},
         new string[]{"Eine Kleine Nachtmuzik (Trap Mix)", "Eine Kleine", "eine", "1787", "Wolfgang Amadeus Mozart", "Serenade", "This serenade was written for strings, but we've added trombone and ''trap drums.'' Mozart would have approved.", "5", "115", "140"},
         new string[]{"Happy Birthday to You (Ska Mix)", "Happy Birthday", "birthday", "1893", "Patty & Mildred Hill", "Traditional", "The most recognized song in the English language. We've all sung this one before... but now you can play it on the trombone!", "5", "84", "185"},

@@ -43,7 +43,7 @@ public class TESTLeaderboards : MonoBehaviour
 
         SteamLeaderboard_t highScoreLeaderboard = new SteamLeaderboard_t();
         bool findLeaderboardCallCompleted = false;
-        var findLeaderboardRequest = SteamUserStats.FindLeaderboard("test");
+        var findLeaderboardRequest = SteamUserStats.FindLeaderboard(boardname);
         // The callback runs later, when Steam dispatches call results, so it only records the
         // outcome in captured locals and sets the completion flag last.
         CallResult<LeaderboardFindResult_t>.Create().Set(findLeaderboardRequest, (LeaderboardFindResult_t leaderboardFindResult, bool failure) =>

@@ -24,7 +24,7 @@ public class TESTLoadExternalTrack : MonoBehaviour
         int x = 0;
         foreach (string directory in allDirectories){
             loadExternalTrack(directory, x);
-            x++;
+            x = GlobalVariables.trackdata_custom.Count;
         }
         Debug.Log("All external songs loaded ("+GlobalVariables.alltrackslist_custom.Count+" tracks total)");
     }
@@ -41,7 +41,7 @@ public class TESTLoadExternalTrack : MonoBehaviour
                 Debug.Log("Track has movie file");
                 new_track.bg_hasmovie = true;
             }
-            if(File.Exists(filepath+"/bg.jpg")){
+            if(File.Exists(filepath+"/bg.jpg") || File.Exists(filepath+"/bg.png")){
                 Debug.Log("Track has image");
                 new_track.bg_hasimage = true;
             }

@@ -10,10 +10,12 @@ public class TESTfindmaxscores : MonoBehaviour
 {
     List<float[]> leveldata = new List<float[]>();
     public string track_tag = "";
+    string leveldata_path;
 
     void Start()
     {
         SaverLoader.loadLevelData();
+        leveldata_path = Application.streamingAssetsPath + "/leveldata/";
         Invoke("loopThroughLevelData", 0.25f);
     }
 
@@ -38,7 +40,7 @@ public class TESTfindmaxscores : MonoBehaviour
     }
 
     void tryToLoadLevel(string filename){
-        string chart_path = Application.streamingAssetsPath + "/leveldata/" + filename + ".tmb";
+        string chart_path = leveldata_path + filename + ".tmb";
         if(File.Exists(chart_path)){
             BinaryFormatter bf = new BinaryFormatter();
             FileStream connection = File.Open(chart_path,FileMode.Open);

@@ -1,8 +1,8 @@
 /*
  * Each frame, checks only the C, X and V keys and reduces them to one value. That value is the
- * held key's hash when exactly one of them is down, and otherwise the value 9999. The result is
- * kept in last_input_hash. A switch straight from one held key to another is first stored as 9999,
- * so the new key registers one frame later.
+ * hash of the first of them that is held, in that order, and the value 9999 when none is. The
+ * result is kept in last_input_hash. A switch straight from one held key to another is first
+ * stored as 9999, so the new key registers one frame later.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,11 +38,9 @@ public class TESTinputfixes : MonoBehaviour
                 if (Input.GetKey(toot_keys[i]))
                 {
                     key_count++;
-                    // A second held key voids the frame: holding C and X together gives 9999, not
-                    // C.
+                    // A second held key keeps the first: holding C and X together gives C.
                     if (key_count > 1)
                     {
-                        input_valid = 9999;
                         break;
                     }
                     input_valid = toot_keys[i].GetHashCode();

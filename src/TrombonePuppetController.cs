@@ -44,7 +44,7 @@ public class TrombonePuppetController : MonoBehaviour
     public void startPuppetBob(float t)
     {
         tempo = t;
-        LeanTween.value(0f, 0.08f, (30f / tempo) * 0.5f).setLoopPingPong().setEaseOutQuart().setOnUpdate((float val) =>
+        LeanTween.value(gameObject, 0f, 0.08f, (30f / tempo) * 0.5f).setLoopPingPong().setEaseOutQuart().setOnUpdate((float val) =>
         {
             p_body.transform.localPosition = new Vector3(0f, val, 0f);
         });

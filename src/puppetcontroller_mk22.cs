@@ -38,7 +38,7 @@ public class puppetcontroller_mk22 : MonoBehaviour
 
         // Swings the bell bone's Y angle from 0 to -65 degrees and back, taking 6 seconds each
         // way.
-        LeanTween.value(0f, -65f, 6f).setLoopPingPong().setEaseInOutQuart().setOnUpdate(
+        LeanTween.value(gameObject, 0f, -65f, 6f).setLoopPingPong().setEaseInOutQuart().setOnUpdate(
             (float val) =>
             {
                 p_bbone.transform.localEulerAngles = new Vector3(-90, val, 0);
@@ -54,7 +54,7 @@ public class puppetcontroller_mk22 : MonoBehaviour
 
 
         //bounce the bell up and down
-        LeanTween.value(0f, 0.02f, (30f/tempo)*0.25f).setLoopPingPong().setEaseInOutQuint().setOnUpdate(
+        LeanTween.value(gameObject, 0f, 0.02f, (30f/tempo)*0.25f).setLoopPingPong().setEaseInOutQuint().setOnUpdate(
             (float val) =>
             {
                 p_bbone.transform.localPosition = new Vector3(0f, val, 0f);
@@ -62,7 +62,7 @@ public class puppetcontroller_mk22 : MonoBehaviour
         );
 
         //rotate the bell left and right
-        LeanTween.value(-12, 12, (30f / tempo)).setLoopPingPong().setEaseInOutQuad().setOnUpdate(
+        LeanTween.value(gameObject, -12, 12, (30f / tempo)).setLoopPingPong().setEaseInOutQuad().setOnUpdate(
             (float val) =>
             {
                 // Only stores the angle; doPuppetControl applies it as the slide bone's X

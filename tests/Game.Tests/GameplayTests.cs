@@ -144,6 +144,10 @@ public class GameplayTests
 		Assert.NotSame(first, run.scene<GameController>());
 		run.does("wait 2", "key Escape", "wait 1", "call PauseCanvasController.clickButton2", "wait 2");
 		Assert.Equal("levelselect", Engine.activeScene);
+		run.does("load gameplay_switch", "wait 3", "add PauseCanvasController", "call PauseCanvasController.clickButton1", "wait 2");
+		Assert.Equal("gameplay_switch", Engine.activeScene);
+		run.does("wait 3", "add PauseCanvasController", "call PauseCanvasController.clickButton2", "wait 2");
+		Assert.Equal("levelselect", Engine.activeScene);
 	}
 
 	[Fact]

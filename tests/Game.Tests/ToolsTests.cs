@@ -52,7 +52,7 @@ public class ToolsTests
 		using Run run = new Run();
 		string folder = Path.Combine(run.streamingAssets(), "customtracks");
 		Directory.CreateDirectory(Path.Combine(folder, "MyChart"));
-		Directory.CreateDirectory(Path.Combine(folder, "NoChart"));
+		for (int i = 0; Path.GetFileName(Directory.GetDirectories(folder)[0]) == "MyChart"; i++) Directory.CreateDirectory(Path.Combine(folder, "NoChart" + i));
 		File.WriteAllText(Path.Combine(folder, "MyChart", "song.tmb"), "{\"name\":\"My Chart\",\"shortName\":\"Mine\",\"trackref\":\"mychart\",\"author\":\"Me\",\"year\":\"2024\",\"genre\":\"Ska\",\"description\":\"d\",\"difficulty\":4,\"tempo\":120,\"endpoint\":95.5,\"notes\":[[0,1,0,0,0]]}");
 		File.WriteAllBytes(Path.Combine(folder, "MyChart", "bg.jpg"), new byte[] { 1 });
 		run.does("load playtest", "add TESTLoadExternalTrack", "wait 0.5");
@@ -64,6 +64,7 @@ public class ToolsTests
 		Assert.Equal("mychart", track.trackref);
 		Assert.Equal(95, track.length);
 		Assert.Equal(120, track.tempo);
+		Assert.Equal(0, track.trackindex);
 		Assert.Contains("All external songs loaded (1 tracks total)", run.log);
 	}
 
@@ -80,11 +81,13 @@ public class ToolsTests
 		Assert.Null(clip.clip);
 		run.does("wait 0.8");
 		Assert.True(clip.isPlaying);
+		AudioClip played = clip.clip;
 		Assert.Equal(2f, clip.clip.length, 1);
 		Assert.Equal(0.9f, clip.volume, 2);
 		Assert.Equal(0f, music.volume, 2);
 		run.does("wait 2.5");
 		Assert.Null(clip.clip);
+		Assert.True(played == null);
 		Assert.Equal(1f, music.volume, 2);
 
 		run.does("call LevelSelectClipPlayer.checkForClip taps", "wait 2");
@@ -105,13 +108,13 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void inputFixCountsOneTootKeyAndVoidsChordsAndSwitches()
+	public void inputFixCountsAChordAsItsFirstTootKeyAndVoidsSwitches()
 	{
 		using Run run = new Run();
 		run.does("load playtest", "add TESTinputfixes", "hold C", "wait 0.05");
 		Assert.Equal((int)KeyCode.C, Run.get<int>(run.scene<TESTinputfixes>(), "last_input_hash"));
 		run.does("hold X", "wait 0.05");
-		Assert.Equal(9999, Run.get<int>(run.scene<TESTinputfixes>(), "last_input_hash"));
+		Assert.Equal((int)KeyCode.C, Run.get<int>(run.scene<TESTinputfixes>(), "last_input_hash"));
 		run.does("release X", "wait 0.05", "release C", "hold V", "wait 0.0167");
 		Assert.Equal(9999, Run.get<int>(run.scene<TESTinputfixes>(), "last_input_hash"));
 		run.does("wait 0.0167");
@@ -119,13 +122,15 @@ public class ToolsTests
 	}
 
 	[Fact]
-	public void leaderboardToolUploadsToTheTestBoardAndLogsTheRank()
+	public void leaderboardToolUploadsToTheNamedBoardAndLogsTheRank()
 	{
 		using Run run = new Run();
 		run.does("load playtest", "add TESTLeaderboards", "call TESTLeaderboards.setScore warmup 1234", "wait 0.5");
 		Assert.Contains("New high score! Global rank #1.", run.log);
-		run.does("call TESTLeaderboards.setScore a_custom_chart 1000", "wait 0.5");
+		run.does("call TESTLeaderboards.setScore warmup 1000", "wait 0.5");
 		Assert.Contains("A previous score was better. Global rank #1.", run.log);
+		run.does("call TESTLeaderboards.setScore a_custom_chart 1000", "wait 0.5");
+		Assert.Contains("Error finding a_custom_chart leaderboard", run.log);
 	}
 
 	[Fact]
@@ -138,5 +143,10 @@ public class ToolsTests
 			run.does("add " + piece);
 		}
 		run.does("wait 12");
+		Transform bell = Run.get<GameObject>(run.scene<puppetcontroller_mk22>(), "p_bbone").transform;
+		run.does("load playtest");
+		Quaternion left = bell.localRotation;
+		run.does("wait 1");
+		Assert.Equal(left, bell.localRotation);
 	}
 }
