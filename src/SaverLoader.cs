@@ -47,7 +47,6 @@ public class SaverLoader : MonoBehaviour
 			{
 				fileStream.Close();
 			}
-			fileStream = null;
 			GlobalVariables.localsave = localsave;
 			if (GlobalVariables.localsave.mute_menu_music)
 			{
@@ -99,7 +98,6 @@ public class SaverLoader : MonoBehaviour
 				GlobalVariables.localsave.custom_tromb_name = "custom";
 			}
 			SaverLoader.checkForAndCreateBackup(localsave);
-			localsave = null;
 		}
 		else
 		{
@@ -125,25 +123,21 @@ public class SaverLoader : MonoBehaviour
 
 	public static void loadLevelData()
 	{
-		string text = Application.streamingAssetsPath + "/leveldata/songdata.tchamp";
-		if (File.Exists(text))
+		string songdata_path = Application.streamingAssetsPath + "/leveldata/songdata.tchamp";
+		if (File.Exists(songdata_path))
 		{
 			SaverLoader.logMessage("Found global song data file, loading...");
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			FileStream fileStream = File.Open(text, FileMode.Open);
+			FileStream fileStream = File.Open(songdata_path, FileMode.Open);
 			if (!GlobalVariables.playtest_mode)
 			{
 				SongData songData = (SongData)binaryFormatter.Deserialize(fileStream);
 				fileStream.Close();
-				fileStream = null;
-				binaryFormatter = null;
 				GlobalVariables.data_tracktitles = songData.data_tracktitles;
 				return;
 			}
 			SongDataPlaytest songDataPlaytest = (SongDataPlaytest)binaryFormatter.Deserialize(fileStream);
 			fileStream.Close();
-			fileStream = null;
-			binaryFormatter = null;
 			GlobalVariables.data_tracktitles = songDataPlaytest.data_tracktitles;
 			return;
 		}
@@ -181,7 +175,6 @@ public class SaverLoader : MonoBehaviour
 			{
 				fileStream.Close();
 			}
-			fileStream = null;
 			return result;
 		}
 		SaverLoader.logMessage("No file exists at location: " + SaverLoader.saveLocation());
@@ -307,8 +300,6 @@ public class SaverLoader : MonoBehaviour
 				fileStream.Dispose();
 				result = GlobalVariables.localsettings = SaverLoader.createNewSettings();
 			}
-			fileStream = null;
-			binaryFormatter = null;
 			return result;
 		}
 		SaverLoader.logMessage("Tried to load settings but no file exists at:" + Application.persistentDataPath + "/" + SaverLoader.settings_filename + ".dat");
@@ -317,51 +308,51 @@ public class SaverLoader : MonoBehaviour
 
 	public static bool[] createDefaultKeyboardBindings(bool save_file_already_exists)
 	{
-		bool[] array = new bool[51];
+		bool[] keys = new bool[51];
 		for (int i = 0; i < 51; i++)
 		{
-			array[i] = false;
+			keys[i] = false;
 		}
 		if (!save_file_already_exists)
 		{
-			array[22] = true;
-			array[18] = true;
-			array[0] = true;
-			array[3] = true;
-			array[25] = true;
-			array[23] = true;
-			array[2] = true;
-			array[28] = true;
-			array[36] = true;
-			array[37] = true;
+			keys[22] = true;
+			keys[18] = true;
+			keys[0] = true;
+			keys[3] = true;
+			keys[25] = true;
+			keys[23] = true;
+			keys[2] = true;
+			keys[28] = true;
+			keys[36] = true;
+			keys[37] = true;
 			GlobalVariables.show_keyboard_binding_message = false;
 		}
 		else if (save_file_already_exists)
 		{
-			array[22] = true;
-			array[18] = true;
-			array[0] = true;
-			array[3] = true;
-			array[25] = true;
-			array[23] = true;
-			array[2] = true;
-			array[28] = true;
-			array[36] = true;
-			array[37] = true;
-			array[21] = true;
-			array[1] = true;
-			array[13] = true;
-			array[12] = true;
-			array[24] = true;
-			array[20] = true;
-			array[8] = true;
-			array[11] = true;
-			array[5] = true;
-			array[6] = true;
-			array[7] = true;
+			keys[22] = true;
+			keys[18] = true;
+			keys[0] = true;
+			keys[3] = true;
+			keys[25] = true;
+			keys[23] = true;
+			keys[2] = true;
+			keys[28] = true;
+			keys[36] = true;
+			keys[37] = true;
+			keys[21] = true;
+			keys[1] = true;
+			keys[13] = true;
+			keys[12] = true;
+			keys[24] = true;
+			keys[20] = true;
+			keys[8] = true;
+			keys[11] = true;
+			keys[5] = true;
+			keys[6] = true;
+			keys[7] = true;
 			GlobalVariables.show_keyboard_binding_message = true;
 		}
-		return array;
+		return keys;
 	}
 
 	public static void applySavedSettings(SavedSettings savesets)
@@ -410,29 +401,29 @@ public class SaverLoader : MonoBehaviour
 		{
 			QualitySettings.vSyncCount = 0;
 		}
-		int num = 0;
+		int aa_samples = 0;
 		if (antialiasing == 1)
 		{
-			num = 2;
+			aa_samples = 2;
 		}
 		else if (antialiasing == 2)
 		{
-			num = 4;
+			aa_samples = 4;
 		}
 		else if (antialiasing == 3)
 		{
-			num = 8;
+			aa_samples = 8;
 		}
-		QualitySettings.antiAliasing = num;
+		QualitySettings.antiAliasing = aa_samples;
 		Application.targetFrameRate = framerate;
 	}
 
 	public static bool GetArg(string name)
 	{
 		string[] commandLineArgs = Environment.GetCommandLineArgs();
-		foreach (string text in commandLineArgs)
+		foreach (string arg in commandLineArgs)
 		{
-			if (text == name)
+			if (arg == name)
 			{
 				return true;
 			}
@@ -484,9 +475,7 @@ public class SaverLoader : MonoBehaviour
 	{
 		SaverLoader.logMessage("Creating blank new save.");
 		SavedCardCollection savedCardCollection = new SavedCardCollection();
-		int[] array = new int[3];
-		array = SaverLoader.genDemonAsk();
-		savedCardCollection.demonask = array;
+		savedCardCollection.demonask = SaverLoader.genDemonAsk();
 		SaverLoader.logMessage(string.Concat(new object[]
 		{
 			"Saved demon ask: ",
@@ -496,9 +485,7 @@ public class SaverLoader : MonoBehaviour
 			",",
 			savedCardCollection.demonask[2]
 		}));
-		string[][] array2 = new string[100][];
-		array2 = SaverLoader.genBlankScores();
-		savedCardCollection.data_trackscores = array2;
+		savedCardCollection.data_trackscores = SaverLoader.genBlankScores();
 		for (int i = 0; i < 100; i++)
 		{
 			savedCardCollection.cardcollectionstatus[i] = 0;
@@ -511,8 +498,6 @@ public class SaverLoader : MonoBehaviour
 		FileStream fileStream = File.Create(SaverLoader.saveLocation());
 		binaryFormatter.Serialize(fileStream, savedCardCollection);
 		fileStream.Close();
-		array = null;
-		array2 = null;
 		SaverLoader.logMessage("New Collection Saved at: " + SaverLoader.saveLocation());
 		SaverLoader.loadSavedGame();
 	}
@@ -527,24 +512,24 @@ public class SaverLoader : MonoBehaviour
 
 	public static int grabHighestScore(string songtag)
 	{
-		int num = 0;
-		bool flag = false;
+		int trackindex = 0;
+		bool found = false;
 		for (int i = 0; i < 100; i++)
 		{
 			if (GlobalVariables.localsave.data_trackscores[i][0] == songtag)
 			{
 				SaverLoader.logMessage("FOUND the song: index " + i);
-				num = i;
-				flag = true;
+				trackindex = i;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			SaverLoader.logMessage("ERROR: For some reason, could not find an entry in data_trackscores matching " + songtag);
 			return 0;
 		}
-		return int.Parse(GlobalVariables.localsave.data_trackscores[num][2]);
+		return int.Parse(GlobalVariables.localsave.data_trackscores[trackindex][2]);
 	}
 
 	public static void checkForUpdatedScore(string songtag, int newscore, string newletterscore)
@@ -560,54 +545,54 @@ public class SaverLoader : MonoBehaviour
 			")"
 		}));
 		SavedCardCollection localsave = GlobalVariables.localsave;
-		int num = 0;
-		bool flag = false;
+		int trackindex = 0;
+		bool found = false;
 		for (int i = 0; i < 100; i++)
 		{
 			if (localsave.data_trackscores[i][0] == songtag)
 			{
 				SaverLoader.logMessage("FOUND the song: index " + i);
-				num = i;
-				flag = true;
+				trackindex = i;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			SaverLoader.logMessage("ERROR: For some reason, could not find an entry in data_trackscores matching " + songtag);
 			return;
 		}
-		List<int> list = new List<int>();
+		List<int> scores = new List<int>();
 		SaverLoader.logMessage("OLD SCORES:");
 		for (int j = 2; j < 7; j++)
 		{
 			SaverLoader.logMessage(string.Concat(new object[]
 			{
 				"--> ",
-				int.Parse(localsave.data_trackscores[num][j]),
+				int.Parse(localsave.data_trackscores[trackindex][j]),
 				" (",
-				localsave.data_trackscores[num][1],
+				localsave.data_trackscores[trackindex][1],
 				")"
 			}));
-			list.Add(int.Parse(localsave.data_trackscores[num][j]));
+			scores.Add(int.Parse(localsave.data_trackscores[trackindex][j]));
 		}
 		for (int k = 0; k < 5; k++)
 		{
-			if (newscore > list[k])
+			if (newscore > scores[k])
 			{
-				list.Insert(k, newscore);
-				list.RemoveAt(list.Count - 1);
+				scores.Insert(k, newscore);
+				scores.RemoveAt(scores.Count - 1);
 				break;
 			}
 		}
-		localsave.data_trackscores[num][2] = list[0].ToString();
-		localsave.data_trackscores[num][3] = list[1].ToString();
-		localsave.data_trackscores[num][4] = list[2].ToString();
-		localsave.data_trackscores[num][5] = list[3].ToString();
-		localsave.data_trackscores[num][6] = list[4].ToString();
-		string text = localsave.data_trackscores[num][1];
-		SaverLoader.logMessage("old score: " + text + " / new score: " + newletterscore);
-		string[] array = new string[]
+		localsave.data_trackscores[trackindex][2] = scores[0].ToString();
+		localsave.data_trackscores[trackindex][3] = scores[1].ToString();
+		localsave.data_trackscores[trackindex][4] = scores[2].ToString();
+		localsave.data_trackscores[trackindex][5] = scores[3].ToString();
+		localsave.data_trackscores[trackindex][6] = scores[4].ToString();
+		string old_letterscore = localsave.data_trackscores[trackindex][1];
+		SaverLoader.logMessage("old score: " + old_letterscore + " / new score: " + newletterscore);
+		string[] letterscores = new string[]
 		{
 			"-",
 			"F",
@@ -617,33 +602,32 @@ public class SaverLoader : MonoBehaviour
 			"A",
 			"S"
 		};
-		int num2 = 0;
-		int num3 = 0;
+		int old_rank = 0;
+		int new_rank = 0;
 		for (int l = 0; l < 7; l++)
 		{
-			if (array[l] == text)
+			if (letterscores[l] == old_letterscore)
 			{
-				num2 = l;
+				old_rank = l;
 			}
-			if (array[l] == newletterscore)
+			if (letterscores[l] == newletterscore)
 			{
-				num3 = l;
+				new_rank = l;
 			}
 		}
-		string text2 = "";
-		if (num3 > num2)
+		string best_letterscore = "";
+		if (new_rank > old_rank)
 		{
 			SaverLoader.logMessage("new letter score is higher.");
-			text2 = array[num3];
+			best_letterscore = letterscores[new_rank];
 		}
 		else
 		{
 			SaverLoader.logMessage("old letter score is higher.");
-			text2 = array[num2];
+			best_letterscore = letterscores[old_rank];
 		}
-		SaverLoader.logMessage("letter score returned: " + text2);
-		localsave.data_trackscores[num][1] = text2;
-		localsave = null;
+		SaverLoader.logMessage("letter score returned: " + best_letterscore);
+		localsave.data_trackscores[trackindex][1] = best_letterscore;
 	}
 
 	public static void checkResolutions()
@@ -679,22 +663,21 @@ public class SaverLoader : MonoBehaviour
 		{
 			if (GlobalVariables.data_tracktitles[i][2] == trackref)
 			{
-				string[] array = GlobalVariables.data_tracktitles[i];
+				string[] track = GlobalVariables.data_tracktitles[i];
 				GlobalVariables.chosen_track_data = new SingleTrackData
 				{
-					trackname_long = array[0],
-					trackname_short = array[1],
-					trackref = array[2],
-					year = array[3],
-					artist = array[4],
-					genre = array[5],
-					desc = array[6],
-					difficulty = int.Parse(array[7]),
-					length = int.Parse(array[8]),
-					tempo = int.Parse(array[9]),
+					trackname_long = track[0],
+					trackname_short = track[1],
+					trackref = track[2],
+					year = track[3],
+					artist = track[4],
+					genre = track[5],
+					desc = track[6],
+					difficulty = int.Parse(track[7]),
+					length = int.Parse(track[8]),
+					tempo = int.Parse(track[9]),
 					trackindex = i
 				};
-				array = null;
 				return;
 			}
 		}
@@ -746,40 +729,40 @@ public class SaverLoader : MonoBehaviour
 
 	private static int[] genDemonAsk()
 	{
-		int[] array = new int[3];
-		int[] array2 = new int[50];
+		int[] demonask = new int[3];
+		int[] cardindexes = new int[50];
 		for (int i = 0; i < 50; i++)
 		{
-			array2[i] = i;
+			cardindexes[i] = i;
 		}
-		array2 = SaverLoader.ShuffleArray(array2);
+		cardindexes = SaverLoader.ShuffleArray(cardindexes);
 		for (int j = 0; j < 3; j++)
 		{
-			array[j] = array2[j];
+			demonask[j] = cardindexes[j];
 			SaverLoader.logMessage(string.Concat(new object[]
 			{
 				"demon ask ",
 				j + 1,
 				": ",
-				array[j]
+				demonask[j]
 			}));
 		}
-		return array;
+		return demonask;
 	}
 
 	private static string[][] genBlankScores()
 	{
-		string[][] array = new string[100][];
+		string[][] scores = new string[100][];
 		for (int i = 0; i < 100; i++)
 		{
-			string text = "";
+			string trackref = "";
 			if (i < GlobalVariables.data_tracktitles.Length)
 			{
-				text = GlobalVariables.data_tracktitles[i][2];
+				trackref = GlobalVariables.data_tracktitles[i][2];
 			}
-			array[i] = new string[]
+			scores[i] = new string[]
 			{
-				text,
+				trackref,
 				"-",
 				"0",
 				"0",
@@ -787,19 +770,19 @@ public class SaverLoader : MonoBehaviour
 				"0",
 				"0"
 			};
-			SaverLoader.logMessage(array[i][0]);
+			SaverLoader.logMessage(scores[i][0]);
 		}
-		return array;
+		return scores;
 	}
 
 	private static int[] ShuffleArray(int[] intarray)
 	{
 		for (int i = 0; i < intarray.Length; i++)
 		{
-			int num = intarray[i];
-			int num2 = UnityEngine.Random.Range(i, intarray.Length);
-			intarray[i] = intarray[num2];
-			intarray[num2] = num;
+			int temp = intarray[i];
+			int j = UnityEngine.Random.Range(i, intarray.Length);
+			intarray[i] = intarray[j];
+			intarray[j] = temp;
 		}
 		return intarray;
 	}
