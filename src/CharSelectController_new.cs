@@ -28,19 +28,19 @@ public class CharSelectController_new : MonoBehaviour
 		GlobalVariables.custom_material_01 = this.tromb_workshop_script.tromb_mats[0];
 		GlobalVariables.custom_material_02 = this.tromb_workshop_script.tromb_mats[1];
 		GlobalVariables.custom_material_03 = this.tromb_workshop_script.tromb_mats[2];
-		GlobalVariables.custom_material_01.color = new Color((float)GlobalVariables.localsave.chosen_custom_color_r * 0.01f, (float)GlobalVariables.localsave.chosen_custom_color_g * 0.01f, (float)GlobalVariables.localsave.chosen_custom_color_b * 0.01f, 1f);
-		GlobalVariables.custom_material_01.SetFloat("_Metallic", (float)GlobalVariables.localsave.chosen_custom_color_met * 0.01f);
-		GlobalVariables.custom_material_01.SetFloat("_Glossiness", (float)GlobalVariables.localsave.chosen_custom_color_gloss * 0.01f);
-		GlobalVariables.custom_material_02.color = new Color((float)GlobalVariables.localsave.chosen_custom_color2_r * 0.01f, (float)GlobalVariables.localsave.chosen_custom_color2_g * 0.01f, (float)GlobalVariables.localsave.chosen_custom_color2_b * 0.01f, 1f);
-		GlobalVariables.custom_material_02.SetFloat("_Metallic", (float)GlobalVariables.localsave.chosen_custom_color2_met * 0.01f);
-		GlobalVariables.custom_material_02.SetFloat("_Glossiness", (float)GlobalVariables.localsave.chosen_custom_color2_gloss * 0.01f);
-		GlobalVariables.custom_material_03.color = new Color((float)GlobalVariables.localsave.chosen_pattern_color_r * 0.01f, (float)GlobalVariables.localsave.chosen_pattern_color_g * 0.01f, (float)GlobalVariables.localsave.chosen_pattern_color_b * 0.01f, (float)GlobalVariables.localsave.chosen_pattern_color_a * 0.01f);
-		GlobalVariables.custom_material_03.SetFloat("_Metallic", (float)GlobalVariables.localsave.chosen_pattern_color_met * 0.01f);
-		GlobalVariables.custom_material_03.SetFloat("_Glossiness", (float)GlobalVariables.localsave.chosen_pattern_color_gloss * 0.01f);
+		GlobalVariables.custom_material_01.color = new Color(GlobalVariables.localsave.chosen_custom_color_r * 0.01f, GlobalVariables.localsave.chosen_custom_color_g * 0.01f, GlobalVariables.localsave.chosen_custom_color_b * 0.01f, 1f);
+		GlobalVariables.custom_material_01.SetFloat("_Metallic", GlobalVariables.localsave.chosen_custom_color_met * 0.01f);
+		GlobalVariables.custom_material_01.SetFloat("_Glossiness", GlobalVariables.localsave.chosen_custom_color_gloss * 0.01f);
+		GlobalVariables.custom_material_02.color = new Color(GlobalVariables.localsave.chosen_custom_color2_r * 0.01f, GlobalVariables.localsave.chosen_custom_color2_g * 0.01f, GlobalVariables.localsave.chosen_custom_color2_b * 0.01f, 1f);
+		GlobalVariables.custom_material_02.SetFloat("_Metallic", GlobalVariables.localsave.chosen_custom_color2_met * 0.01f);
+		GlobalVariables.custom_material_02.SetFloat("_Glossiness", GlobalVariables.localsave.chosen_custom_color2_gloss * 0.01f);
+		GlobalVariables.custom_material_03.color = new Color(GlobalVariables.localsave.chosen_pattern_color_r * 0.01f, GlobalVariables.localsave.chosen_pattern_color_g * 0.01f, GlobalVariables.localsave.chosen_pattern_color_b * 0.01f, GlobalVariables.localsave.chosen_pattern_color_a * 0.01f);
+		GlobalVariables.custom_material_03.SetFloat("_Metallic", GlobalVariables.localsave.chosen_pattern_color_met * 0.01f);
+		GlobalVariables.custom_material_03.SetFloat("_Glossiness", GlobalVariables.localsave.chosen_pattern_color_gloss * 0.01f);
 		if (GlobalVariables.localsave.chosen_pattern > 0)
 		{
 			GlobalVariables.custom_material_03.SetTexture("_MainTex", this.tromb_workshop_script.tromb_texes[GlobalVariables.localsave.chosen_pattern - 1]);
-			GlobalVariables.custom_material_03.mainTextureScale = new Vector2((float)GlobalVariables.localsave.chosen_pattern_color_scale, (float)GlobalVariables.localsave.chosen_pattern_color_scale);
+			GlobalVariables.custom_material_03.mainTextureScale = new Vector2(GlobalVariables.localsave.chosen_pattern_color_scale, GlobalVariables.localsave.chosen_pattern_color_scale);
 			return;
 		}
 		GlobalVariables.custom_material_03.SetTexture("_MainTex", null);
@@ -71,7 +71,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void hoverOKBtn(bool is_hovering)
 	{
-		if ((double)this.clicktimer >= 100.0)
+		if (this.clicktimer >= 100f)
 		{
 			return;
 		}
@@ -208,7 +208,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void showTrombWorkshop()
 	{
-		if (this.tromb_workshop.activeSelf || (double)this.clicktimer > 0.0)
+		if (this.tromb_workshop.activeSelf || this.clicktimer > 0f)
 		{
 			return;
 		}
@@ -227,7 +227,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickOk()
 	{
-		if ((double)this.clicktimer > 0.0)
+		if (this.clicktimer > 0f)
 		{
 			return;
 		}
@@ -316,7 +316,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickVibeButton(int vibe_index)
 	{
-		if ((double)this.clicktimer > 0.0 || this.all_vibe_buttons[vibe_index].is_selected)
+		if (this.clicktimer > 0f || this.all_vibe_buttons[vibe_index].is_selected)
 		{
 			return;
 		}
@@ -341,7 +341,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickExtraButton(int button_index)
 	{
-		if (!this.all_extras_buttons[button_index].is_selected && (double)this.clicktimer <= 0.0)
+		if (!this.all_extras_buttons[button_index].is_selected && this.clicktimer <= 0f)
 		{
 			this.playSfx(0);
 			this.addClickTimer();
@@ -358,7 +358,7 @@ public class CharSelectController_new : MonoBehaviour
 				return;
 			}
 		}
-		else if (this.all_extras_buttons[button_index].is_selected && (double)this.clicktimer <= 0.0)
+		else if (this.all_extras_buttons[button_index].is_selected && this.clicktimer <= 0f)
 		{
 			this.playSfx(0);
 			this.addClickTimer();
@@ -379,7 +379,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickCharButton(int btn_index)
 	{
-		if ((double)this.clicktimer <= 0.0 && btn_index != this.chosen_puppet && !this.all_char_button_controllers[btn_index].locked)
+		if (this.clicktimer <= 0f && btn_index != this.chosen_puppet && !this.all_char_button_controllers[btn_index].locked)
 		{
 			this.playSfx(0);
 			this.addClickTimer();
@@ -387,7 +387,7 @@ public class CharSelectController_new : MonoBehaviour
 			this.chooseChar(btn_index);
 			return;
 		}
-		if ((double)this.clicktimer <= 0.0 && this.all_char_button_controllers[btn_index].locked)
+		if (this.clicktimer <= 0f && this.all_char_button_controllers[btn_index].locked)
 		{
 			this.addClickTimer();
 			this.screenShake(20f);
@@ -397,7 +397,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickTrombButton(int whichcolor)
 	{
-		if ((double)this.clicktimer <= 0.0 && whichcolor != this.chosen_color && !this.all_tromb_button_controllers[whichcolor].locked)
+		if (this.clicktimer <= 0f && whichcolor != this.chosen_color && !this.all_tromb_button_controllers[whichcolor].locked)
 		{
 			this.playSfx(0);
 			this.addClickTimer();
@@ -405,7 +405,7 @@ public class CharSelectController_new : MonoBehaviour
 			this.chooseTromb(whichcolor);
 			return;
 		}
-		if ((double)this.clicktimer <= 0.0 && this.all_tromb_button_controllers[whichcolor].locked)
+		if (this.clicktimer <= 0f && this.all_tromb_button_controllers[whichcolor].locked)
 		{
 			this.addClickTimer();
 			this.screenShake(20f);
@@ -425,7 +425,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickBack()
 	{
-		if ((double)this.clicktimer > 0.0)
+		if (this.clicktimer > 0f)
 		{
 			return;
 		}
@@ -465,7 +465,7 @@ public class CharSelectController_new : MonoBehaviour
 
 	public void clickSfxButton(int sfx_choice)
 	{
-		if ((double)this.clicktimer > 0.0)
+		if (this.clicktimer > 0f)
 		{
 			return;
 		}
@@ -492,12 +492,12 @@ public class CharSelectController_new : MonoBehaviour
 
 	private void showLabel(List<string> labels, int chosen_index)
 	{
-		GameObject gameObject = null;
+		GameObject label_obj = null;
 		if (labels == this.char_names)
 		{
 			this.text_labels[0].text = this.char_names[chosen_index];
 			this.text_labels[1].text = this.char_names[chosen_index];
-			gameObject = this.text_label_gameobjects[0];
+			label_obj = this.text_label_gameobjects[0];
 		}
 		else if (labels == this.tromb_names)
 		{
@@ -511,23 +511,22 @@ public class CharSelectController_new : MonoBehaviour
 				this.text_labels[2].text = GlobalVariables.localsave.custom_tromb_name;
 				this.text_labels[3].text = GlobalVariables.localsave.custom_tromb_name;
 			}
-			gameObject = this.text_label_gameobjects[1];
+			label_obj = this.text_label_gameobjects[1];
 		}
-		if (gameObject != null)
+		if (label_obj != null)
 		{
-			gameObject.transform.localScale = new Vector3(0.5f, 5f, 1f);
-			LeanTween.scale(gameObject, new Vector3(1f, 1f, 1f), 0.15f).setEaseOutBack();
+			label_obj.transform.localScale = new Vector3(0.5f, 5f, 1f);
+			LeanTween.scale(label_obj, new Vector3(1f, 1f, 1f), 0.15f).setEaseOutBack();
 			if (labels == this.char_names)
 			{
-				gameObject.transform.localEulerAngles = new Vector3(-25f, 25f, (float)UnityEngine.Random.Range(-60, 60));
-				LeanTween.rotateZ(gameObject, -10f, 0.15f).setEaseOutQuart();
+				label_obj.transform.localEulerAngles = new Vector3(-25f, 25f, UnityEngine.Random.Range(-60, 60));
+				LeanTween.rotateZ(label_obj, -10f, 0.15f).setEaseOutQuart();
 			}
 			else if (labels == this.tromb_names)
 			{
-				gameObject.transform.localEulerAngles = new Vector3(25f, 25f, (float)UnityEngine.Random.Range(-60, 60));
-				LeanTween.rotateZ(gameObject, 5f, 0.15f).setEaseOutQuart();
+				label_obj.transform.localEulerAngles = new Vector3(25f, 25f, UnityEngine.Random.Range(-60, 60));
+				LeanTween.rotateZ(label_obj, 5f, 0.15f).setEaseOutQuart();
 			}
-			gameObject = null;
 		}
 	}
 
@@ -551,12 +550,12 @@ public class CharSelectController_new : MonoBehaviour
 			this.all_puppets_gameobjects[j].SetActive(false);
 			this.all_puppets_animators[j].enabled = false;
 		}
-		GameObject gameObject = this.all_puppets_gameobjects[puppet_choice];
-		gameObject.SetActive(true);
-		gameObject.transform.localEulerAngles = new Vector3(-90f, -45f, 0f);
-		gameObject.transform.localScale = new Vector3(2f, 0.25f, 2f);
-		LeanTween.rotateX(gameObject, 0f, 0.5f).setEaseOutQuart();
-		LeanTween.scaleY(gameObject, 2f, 0.35f).setEaseOutBack();
+		GameObject puppet = this.all_puppets_gameobjects[puppet_choice];
+		puppet.SetActive(true);
+		puppet.transform.localEulerAngles = new Vector3(-90f, -45f, 0f);
+		puppet.transform.localScale = new Vector3(2f, 0.25f, 2f);
+		LeanTween.rotateX(puppet, 0f, 0.5f).setEaseOutQuart();
+		LeanTween.scaleY(puppet, 2f, 0.35f).setEaseOutBack();
 		this.all_puppets_animators[puppet_choice].enabled = true;
 		this.all_puppets_animators[puppet_choice].Play(this.animations[this.animation_index]);
 		this.animation_index++;
@@ -667,11 +666,11 @@ public class CharSelectController_new : MonoBehaviour
 
 	private void Update()
 	{
-		if ((double)this.clicktimer > 0.0)
+		if (this.clicktimer > 0f)
 		{
 			this.clicktimer -= Time.deltaTime;
 		}
-		else if ((double)this.clicktimer <= 0.0)
+		else if (this.clicktimer <= 0f)
 		{
 			if (Input.GetKeyDown(KeyCode.Return))
 			{
