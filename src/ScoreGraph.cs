@@ -12,22 +12,22 @@ public class ScoreGraph : MonoBehaviour
 	private void grabAllData()
 	{
 		this.lasttimestamp = GlobalVariables.gameplay_allnotescores[GlobalVariables.gameplay_allnotescores.Count - 1][2];
-		float num = this.lasttimestamp / 14f;
+		float interval = this.lasttimestamp / 14f;
 		for (int i = 0; i < 15; i++)
 		{
-			int num2 = (int)Mathf.Floor((float)i * num);
-			float num3 = Mathf.Floor((float)num2 / 60f);
-			int num4 = num2 - (int)num3 * 60;
-			string text = num4.ToString();
-			if (num4 < 10)
+			int seconds = (int)Mathf.Floor(i * interval);
+			float minutes = Mathf.Floor(seconds / 60f);
+			int secondsinminute = seconds - (int)minutes * 60;
+			string secondstext = secondsinminute.ToString();
+			if (secondsinminute < 10)
 			{
-				text = "0" + text;
+				secondstext = "0" + secondstext;
 			}
-			this.alltimestamps.transform.GetChild(i).GetComponent<Text>().text = num3 + ":" + text;
+			this.alltimestamps.transform.GetChild(i).GetComponent<Text>().text = minutes + ":" + secondstext;
 		}
 		int count = GlobalVariables.gameplay_allnotescores.Count;
-		this.nodespacing = (float)this.panelwidth / (float)count;
-		this.nodevspacing = (float)this.panelheight / 100f;
+		this.nodespacing = (float)this.panelwidth / count;
+		this.nodevspacing = this.panelheight / 100f;
 		this.multline.positionCount = GlobalVariables.gameplay_allnotescores.Count;
 		for (int j = 0; j < GlobalVariables.gameplay_allnotescores.Count; j++)
 		{
@@ -37,10 +37,10 @@ public class ScoreGraph : MonoBehaviour
 
 	private void createGraphNode(float score, float mult, float timestamp, int ind)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.graphnode, this.graphpanel.transform, false);
-		gameObject.name = "node" + ind;
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		float num = timestamp / this.lasttimestamp;
+		GameObject node = UnityEngine.Object.Instantiate<GameObject>(this.graphnode, this.graphpanel.transform, false);
+		node.name = "node" + ind;
+		RectTransform noderect = node.GetComponent<RectTransform>();
+		float timefraction = timestamp / this.lasttimestamp;
 		if (score < 50f)
 		{
 			score = 50f;
@@ -49,8 +49,8 @@ public class ScoreGraph : MonoBehaviour
 		{
 			score = 100f;
 		}
-		component.anchoredPosition3D = new Vector3(num * (float)this.panelwidth, (score - 50f) * (this.nodevspacing * 2f), 0f);
-		this.multline.SetPosition(ind, new Vector3(num * (float)this.panelwidth, mult / 10f * (float)this.panelheight, 0f));
+		noderect.anchoredPosition3D = new Vector3(timefraction * this.panelwidth, (score - 50f) * (this.nodevspacing * 2f), 0f);
+		this.multline.SetPosition(ind, new Vector3(timefraction * this.panelwidth, mult / 10f * this.panelheight, 0f));
 	}
 
 	public GameObject graphpanel;
