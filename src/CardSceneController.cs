@@ -703,8 +703,7 @@ public class CardSceneController : MonoBehaviour {
 
 					LeanTween.scale(largecard,new Vector3(1.0f,1.0f,1.0f),0.25f).setEaseOutBounce();
 					secretsfx[0].volume = (secretknocks+3)*0.04f;
-					float castsecret = secretknocks;
-					secretsfx[0].pitch = 1f + ((castsecret)/20f);
+					secretsfx[0].pitch = 1f + (secretknocks/20f);
 					secretsfx[0].Play();
 				}
 				if (secretknocks == 10) {

@@ -214,16 +214,16 @@ public class LockController : MonoBehaviour
 
     private void doKey(int i)
     {
-        float fuck = 3f;
-        float fuck0point4 = 0.4f;
-        float rismfuck = -180f;
+        float key_startx = 3f;
+        float key_endx = 0.4f;
+        float key_facing = -180f;
         // The left key (0) starts at x -3, slides to -0.4 and faces y 0; the right key starts at x
         // 3, slides to 0.4 and faces y -180, so each enters from its own side.
         if(i==0)
         {
-            fuck*=-1f;
-            fuck0point4*=-1f;
-            rismfuck = 0f;
+            key_startx*=-1f;
+            key_endx*=-1f;
+            key_facing = 0f;
             allsfx[5].Play(); //bass ch setting
             allsfx[7].PlayDelayed(1.71f); //bass chick
         }
@@ -234,9 +234,9 @@ public class LockController : MonoBehaviour
         }
         
         keys[i].SetActive(true);
-        keys[i].gameObject.transform.localPosition = new Vector3(fuck,0.06f, -0.8f);
-        keys[i].gameObject.transform.localEulerAngles = new Vector3(90, rismfuck, 0);
-        LeanTween.moveLocalX(keys[i].gameObject,fuck0point4,0.75f).setEaseOutQuint();
+        keys[i].gameObject.transform.localPosition = new Vector3(key_startx,0.06f, -0.8f);
+        keys[i].gameObject.transform.localEulerAngles = new Vector3(90, key_facing, 0);
+        LeanTween.moveLocalX(keys[i].gameObject,key_endx,0.75f).setEaseOutQuint();
         // Timing: slide from 0 to 0.75 s, turn to face the lock at 1.25 s, push in along z at 1.75
         // s with a small shake, final turn at 2.2 s; the delayed sounds at 1.2 s and 1.71 s fall
         // on these steps.
