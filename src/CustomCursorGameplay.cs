@@ -8,21 +8,21 @@ public class CustomCursorGameplay : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        CursorMode mymodeee = CursorMode.ForceSoftware;
+        CursorMode cursormode = CursorMode.ForceSoftware;
 
         if (GlobalVariables.build_target == "mac")
         {
-            mymodeee = CursorMode.Auto;
+            cursormode = CursorMode.Auto;
         }
 
         //Freeplay cursor
         if (GlobalVariables.scene_destination == "freeplay")
         {
-            Cursor.SetCursor(cursorDimmed, hotSpot, mymodeee);
+            Cursor.SetCursor(cursorDimmed, hotSpot, cursormode);
             Cursor.visible = true;
             return;
         }
-        Cursor.SetCursor(cursorFull, hotSpot, mymodeee);
+        Cursor.SetCursor(cursorFull, hotSpot, cursormode);
         Cursor.visible = false;
     }
 }

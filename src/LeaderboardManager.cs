@@ -316,11 +316,11 @@ public class LeaderboardManager : MonoBehaviour {
         for (int i = 0; i < pCallback.m_cEntryCount; i++) {
             LeaderboardEntry_t entry;
             SteamUserStats.GetDownloadedLeaderboardEntry(pCallback.m_hSteamLeaderboardEntries, i, out entry, null, 0);
-            LeaderboardData ldashent;
-            ldashent.username = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser);
-            ldashent.rank = entry.m_nGlobalRank;
-            ldashent.score = entry.m_nScore;
-            LeaderboardDataset.Add(ldashent);
+            LeaderboardData leaderboardentry;
+            leaderboardentry.username = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser);
+            leaderboardentry.rank = entry.m_nGlobalRank;
+            leaderboardentry.score = entry.m_nScore;
+            LeaderboardDataset.Add(leaderboardentry);
         }
         
         LeanTween.cancel(loadingspinner);

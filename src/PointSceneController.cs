@@ -434,8 +434,8 @@ public class PointSceneController : MonoBehaviour {
 
   public void clickLeaderboard() {
     if (leaderboardmanager.window_open == false) {
-      int lilthis = SaverLoader.grabHighestScore(GlobalVariables.chosen_track_data.trackref);
-      leaderboardmanager.openWindow(GlobalVariables.chosen_track_data.trackref,GlobalVariables.chosen_track_data.trackname_long,lilthis);
+      int highscore = SaverLoader.grabHighestScore(GlobalVariables.chosen_track_data.trackref);
+      leaderboardmanager.openWindow(GlobalVariables.chosen_track_data.trackref,GlobalVariables.chosen_track_data.trackname_long,highscore);
     }
   }
 
