@@ -217,13 +217,12 @@ public class CardSceneController : MonoBehaviour {
 
 		bagsfx = sfxobj.transform.GetChild(0).gameObject.GetComponents<AudioSource>();
 		sfx_buttons = sfxobj.transform.GetChild(2).gameObject.GetComponents<AudioSource>();
-		AudioSource[] whatever = new AudioSource[2];
-		whatever = sfxobj.transform.GetChild(1).gameObject.GetComponents<AudioSource>();
-		bgmus1 = whatever[0];
-		bgmus2 = whatever[1];
-		bgmus3 = whatever[2]; //demon music.
+		AudioSource[] musicsources = sfxobj.transform.GetChild(1).gameObject.GetComponents<AudioSource>();
+		bgmus1 = musicsources[0];
+		bgmus2 = musicsources[1];
+		bgmus3 = musicsources[2]; //demon music.
 		mutescript.musicsources = new AudioSource[] {bgmus1,bgmus2}; //tells the mute script what music to turn on and off.
-		whatever = null;
+		musicsources = null;
 
 		if (GlobalVariables.menu_music) {
 			bgmus1.Play();
@@ -646,7 +645,7 @@ public class CardSceneController : MonoBehaviour {
 			allgridcards[cardcounter] = newcard;
 			newcard.name = "card"+i;
 			newcard.transform.localScale = new Vector3(0.01f,0.01f,0.01f);
-			LeanTween.scale(newcard,new Vector3(1f,1f,1f),0.25f).setDelay((float)i*0.015f).setEaseOutQuad();
+			LeanTween.scale(newcard,new Vector3(1f,1f,1f),0.25f).setDelay(i*0.015f).setEaseOutQuad();
 			SpriteRenderer sprref = newcard.GetComponent<SpriteRenderer>();
 			GridCardScript gcs = newcard.GetComponent<GridCardScript>();
 			gcs.myindex = i;
@@ -1833,8 +1832,8 @@ public class CardSceneController : MonoBehaviour {
 					int choice = Random.Range(0,options.Count);
 					GameObject cardref = allgridcards[options[choice]];
 					LeanTween.moveLocalY(cardref,cardref.transform.localPosition.y+0.05f,0.04f).setEaseOutQuart().setLoopCount(4).setLoopPingPong();
-					LeanTween.rotateX(cardref,(float)Random.Range(-20,20),0.05f).setEaseOutQuart().setLoopCount(4).setLoopPingPong();
-					LeanTween.rotateY(cardref,(float)Random.Range(-20,20),0.05f).setEaseOutQuart().setLoopCount(4).setDelay(0.1f).setLoopPingPong();
+					LeanTween.rotateX(cardref,Random.Range(-20,20),0.05f).setEaseOutQuart().setLoopCount(4).setLoopPingPong();
+					LeanTween.rotateY(cardref,Random.Range(-20,20),0.05f).setEaseOutQuart().setLoopCount(4).setDelay(0.1f).setLoopPingPong();
 					AudioSource shakeaudio = sfx_shakecard[0];
 					if(Random.Range(0,100) > 50) {
 						shakeaudio = sfx_shakecard[1];
@@ -1917,7 +1916,7 @@ public class CardSceneController : MonoBehaviour {
 	}
 
 	private void tweenTurdVal(int startval, int endval) {
-		LeanTween.value((float)startval,(float)endval, 0.75f).setEaseInOutQuad().setOnUpdate(
+		LeanTween.value(startval,endval, 0.75f).setEaseInOutQuad().setOnUpdate(
 		(float val) =>
 		{
 			turdcounter.text=Mathf.Floor(val).ToString("n0")+" Turds"; //increaseing coin count - no font needed anymore! PHEW

@@ -369,7 +369,7 @@ public class HomeController : MonoBehaviour
 		for(int i = 0; i < GlobalVariables.all_res_w.Length; i++){
 			string aspectstr = "";
 
-			if(((float)GlobalVariables.all_res_w[i] / (float)GlobalVariables.all_res_h[i]) < 1.61f)
+			if(((float)GlobalVariables.all_res_w[i] / GlobalVariables.all_res_h[i]) < 1.61f)
 			{
 				aspectstr = " (16:10)";
 			}

@@ -52,7 +52,7 @@ public class LatencyController : MonoBehaviour {
 				playSfx(1);
 			}
 			
-			if(beat_timer >= 0.5f + (float)avg_latency * 0.001f && readyforvisualbeat) {
+			if(beat_timer >= 0.5f + avg_latency * 0.001f && readyforvisualbeat) {
 				readyforvisualbeat = false;
 				doBeat(0);
 			}
@@ -168,7 +168,7 @@ public class LatencyController : MonoBehaviour {
 	}
 	
 	private void setLatencySlider() {
-		slider_latency.value = (float)avg_latency;
+		slider_latency.value = avg_latency;
 	}
 	
 	public void initializeLatencyWindow(int latency) {
@@ -203,11 +203,11 @@ public class LatencyController : MonoBehaviour {
 			
 			float offbeatadjust = beat_timer - 0.5f;
 			
-			float fl = (float)avg_latency + offbeatadjust * 1000f;
+			float latency_sum = avg_latency + offbeatadjust * 1000f;
 			
-			float g = fl * 0.5f;
+			float averaged_latency = latency_sum * 0.5f;
 			
-			avg_latency = (int)Mathf.Floor(g);
+			avg_latency = (int)Mathf.Floor(averaged_latency);
 			
 			
 		}

@@ -71,8 +71,8 @@ public class MuteBtn : MonoBehaviour
         hoverbg.transform.localScale = new Vector3(0.5f,0.5f,1);
         LeanTween.scale(hoverbg,new Vector3(1,1,1),0.15f).setEaseOutQuart();
 
-        LeanTween.scale(icon_off, new Vector3((float)scalex,1,1), 0.15f).setEaseOutBounce();
-        LeanTween.scale(icon_on, new Vector3((float)scalex,1,1), 0.15f).setEaseOutBounce();
+        LeanTween.scale(icon_off, new Vector3(scalex,1,1), 0.15f).setEaseOutBounce();
+        LeanTween.scale(icon_on, new Vector3(scalex,1,1), 0.15f).setEaseOutBounce();
     }
 
     public void clickMuteBtn()
@@ -112,8 +112,8 @@ public class MuteBtn : MonoBehaviour
 
         LeanTween.cancel(icon_off);
         LeanTween.cancel(icon_on);
-        LeanTween.scale(icon_off, new Vector3((float)scalex,1,1), 0.15f).setEaseOutBounce();
-        LeanTween.scale(icon_on,new Vector3((float)scalex,1,1), 0.15f).setEaseOutBounce();
+        LeanTween.scale(icon_off, new Vector3(scalex,1,1), 0.15f).setEaseOutBounce();
+        LeanTween.scale(icon_on,new Vector3(scalex,1,1), 0.15f).setEaseOutBounce();
     }
 
     public void hoverOut()

@@ -52,7 +52,7 @@ public class TestControlScript : MonoBehaviour
             if(mousepos < 0){ mousepos = 0; }else if(mousepos > 1){ mousepos = 1; }
             mousepos -= 0.5f;
 
-            mousepos *= (float)1.3 * (sensitivity*0.2f + 0.8f);
+            mousepos *= 1.3f * (sensitivity*0.2f + 0.8f);
         }else if(mouse_movementmode == 1){
             if(mousecontrolmode == 0 || mousecontrolmode == 1){
                 mouse_rel_pos += Input.GetAxis("Mouse Y") * 0.01f * sensitivity;

@@ -250,7 +250,7 @@ public class TootVesselPostGameScript : MonoBehaviour
             sfx[6].pitch = Random.Range(0.8f, 1f);
             sfx[6].Play();
 
-            LeanTween.rotateZ(orb, (float)Random.Range(-10, 10), 0.04f).setEaseOutQuart();
+            LeanTween.rotateZ(orb, Random.Range(-10, 10), 0.04f).setEaseOutQuart();
             LeanTween.rotateZ(orb, 0f, 0.15f).setDelay(0.05f).setEaseOutQuart();
             
         }
@@ -266,7 +266,7 @@ public class TootVesselPostGameScript : MonoBehaviour
             LeanTween.scale(orb, new Vector3(1f, 1f, 1), 0.15f).setEaseOutBounce();
 
             // wiggle orb wiggle
-            LeanTween.rotateZ(orb, (float)Random.Range(-40, 40), 0.04f).setEaseOutQuart();
+            LeanTween.rotateZ(orb, Random.Range(-40, 40), 0.04f).setEaseOutQuart();
             LeanTween.rotateZ(orb, 0f, 0.05f).setDelay(0.05f).setEaseOutQuart();
 
             // flash cracks
@@ -723,7 +723,7 @@ public class TootVesselPostGameScript : MonoBehaviour
 
     private IEnumerator addWord(string word, int delayTime)
     {
-        float thetime = (float)delayTime * 0.03f;
+        float thetime = delayTime * 0.03f;
         yield return new WaitForSeconds(thetime);
 
         fulld += word + " ";
