@@ -186,7 +186,7 @@ public class PauseCanvasController : MonoBehaviour
 			Vector3 arrowpos = pausearrowr.anchoredPosition3D;
 			// Arrow rows sit 46 units apart starting at -31: button 0 at -31, button 1 at -77,
 			// button 2 at -123.
-			float goal_y = -31 - 46 * (float)button_index;
+			float goal_y = -31 - 46 * button_index;
 			LeanTween.cancel(pausearrowr.gameObject);
 			LeanTween.value(arrowpos.y, goal_y, 0.15f).setEaseOutQuint().setOnUpdate((float val) => {
 				pausearrowr.anchoredPosition3D = new Vector3(arrowpos.x, val, arrowpos.z);

@@ -606,7 +606,7 @@ public class PointSceneController : MonoBehaviour {
   }
 
   private int getTootsNum() {
-    float toots_f = (float)scorepercentage * 325f;
+    float toots_f = scorepercentage * 325f;
     int local_diff = GlobalVariables.chosen_track_data.difficulty;
     int local_len = GlobalVariables.chosen_track_data.length;
 
@@ -758,7 +758,7 @@ public class PointSceneController : MonoBehaviour {
     }
 
     if (numplayers == 1) {
-      LeanTween.value(0f, (float)totalscore, countlength).setEaseLinear().setOnUpdate(
+      LeanTween.value(0f, totalscore, countlength).setEaseLinear().setOnUpdate(
         (float val) => {
           txt_score.text = Mathf.FloorToInt(val).ToString("n0");
         }
@@ -769,27 +769,27 @@ public class PointSceneController : MonoBehaviour {
       }
     }
 
-    LeanTween.value(0f, (float)GlobalVariables.gameplay_notescores[0], countlength).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, GlobalVariables.gameplay_notescores[0], countlength).setEaseLinear().setOnUpdate(
       (float val) => {
         txt_nasties.text = Mathf.FloorToInt(val).ToString("n0");
       }
     );
-    LeanTween.value(0f, (float)GlobalVariables.gameplay_notescores[1], countlength).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, GlobalVariables.gameplay_notescores[1], countlength).setEaseLinear().setOnUpdate(
       (float val) => {
         txt_mehs.text = Mathf.FloorToInt(val).ToString("n0");
       }
     );
-    LeanTween.value(0f, (float)GlobalVariables.gameplay_notescores[2], countlength).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, GlobalVariables.gameplay_notescores[2], countlength).setEaseLinear().setOnUpdate(
       (float val) => {
         txt_okays.text = Mathf.FloorToInt(val).ToString("n0");
       }
     );
-    LeanTween.value(0f, (float)GlobalVariables.gameplay_notescores[3], countlength).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, GlobalVariables.gameplay_notescores[3], countlength).setEaseLinear().setOnUpdate(
       (float val) => {
         txt_nices.text = Mathf.FloorToInt(val).ToString("n0");
       }
     );
-    LeanTween.value(0f, (float)GlobalVariables.gameplay_notescores[4], countlength).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, GlobalVariables.gameplay_notescores[4], countlength).setEaseLinear().setOnUpdate(
       (float val) => {
         txt_perfectos.text = Mathf.FloorToInt(val).ToString("n0");
       }
@@ -797,7 +797,7 @@ public class PointSceneController : MonoBehaviour {
 
     // In multiplayer, we'll want the leader's track point/arrow thing to match their score percentage.
     RectTransform leading_track_arrow = track_arrow;
-    float leading_scoreperc = (float)scorepercentage;
+    float leading_scoreperc = scorepercentage;
     if (numplayers > 1) {
       int playerindex = 0;
       float playerscoreperc = 0f;
@@ -868,7 +868,7 @@ public class PointSceneController : MonoBehaviour {
           LeanTween.scaleY(wallbreak,0.22f,0.17f).setEaseOutBounce();
         }
 
-        track_barfill.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, (float)trackfullwidth * val);
+        track_barfill.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, trackfullwidth * val);
         leading_track_arrow.anchoredPosition3D = new Vector3(
           trackxpos - arrowxshift + (trackfullwidth * val),
           -trackypos + trackarrowyoffset,
@@ -889,7 +889,7 @@ public class PointSceneController : MonoBehaviour {
 
   private void runFurtherTrackAnimations(RectTransform thisplayerdot, float thisplayerscoreperc) {
     // Moving dots on the bar
-    LeanTween.value(0f, (float)thisplayerscoreperc, 3f).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, thisplayerscoreperc, 3f).setEaseLinear().setOnUpdate(
     (float val) => {
       thisplayerdot.anchoredPosition3D = new Vector3(
         trackxpos - arrowxshift + (trackfullwidth * val),
@@ -901,7 +901,7 @@ public class PointSceneController : MonoBehaviour {
   }
 
   private void doMultiplayerScoreCountUp(int player_index) { 
-    LeanTween.value(0f, (float)GlobalVariables.gameplay_scoretotals_multiplayer[player_index], 3f).setEaseLinear().setOnUpdate(
+    LeanTween.value(0f, GlobalVariables.gameplay_scoretotals_multiplayer[player_index], 3f).setEaseLinear().setOnUpdate(
       (float val) => {
         txt_scores_mp[player_index].text = Mathf.FloorToInt(val).ToString("n0");
       }
