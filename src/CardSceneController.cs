@@ -403,13 +403,13 @@ public class CardSceneController : MonoBehaviour {
 	}
 
 	private void genDemonAsk() {
-		int[] whatever = new int[50];
+		int[] cardindexes = new int[50];
 		for (int i = 0; i < 50; i++) {
-			whatever[i] = i;
+			cardindexes[i] = i;
 		}
-		whatever = ShuffleArray(whatever);
+		cardindexes = ShuffleArray(cardindexes);
 		for (int i = 0; i < 3; i++) {
-			demonask[i] = whatever[i];
+			demonask[i] = cardindexes[i];
 			logMessage("demon ask "+ (i+1) + ": "+demonask[i]);
 		}
 	}
@@ -474,17 +474,17 @@ public class CardSceneController : MonoBehaviour {
 	}
 
 	public void switchDemonAsk() {
-		int[] whatever = new int[47];
+		int[] cardindexes = new int[47];
 		int counter = 0;
 		for (int i = 0; i < 50; i++) {
 			if (i != demonask[0] && i != demonask[1] && i != demonask[2]) {
-				whatever[counter] = i;
+				cardindexes[counter] = i;
 				counter++;
 			}
 		}
-		whatever = ShuffleArray(whatever);
+		cardindexes = ShuffleArray(cardindexes);
 		for (int i = 0; i < 3; i++) {
-			demonask[i] = whatever[i];
+			demonask[i] = cardindexes[i];
 			logMessage("*NEW* demon ask "+ (i+1) + ": "+demonask[i]);
 		}
 		setDemonCardImages();
@@ -734,13 +734,13 @@ public class CardSceneController : MonoBehaviour {
 			LeanTween.scale(cardref,new Vector3(1f,1f,1f),0.06f).setEaseOutQuad();
 			LeanTween.rotateZ(cardref,0f,0.06f).setEaseOutQuad();
 			zoomedcard = cardindex;
-			int whatever = cardstatus[cardindex]; //set it to this so it stays during turding/building operations
+			int numowned = cardstatus[cardindex]; //set it to this so it stays during turding/building operations
 			mouseOverGridCard(cardindex,false);
 			largecardshine.SetActive(true);
 			//setup all the particle stuff
 			setCardTexture(GlobalVariables.localsave.cardcollectionstatus_gold[cardindex]);
 			largecardcanvasobj.SetActive(true);
-			if (whatever == 0) {
+			if (numowned == 0) {
 				largecardshine.SetActive(false);
 				largecardnum.text = "";
 				largecardimg.sprite = blanklargecardsprite;
@@ -770,19 +770,19 @@ public class CardSceneController : MonoBehaviour {
 				largecard.transform.localScale = new Vector3(0.9f,0.9f,0.9f); //quick resize
 			}
 			LeanTween.scale(largecard,new Vector3(1f,1f,1f),0.5f).setEaseOutQuint();
-			if (whatever < 0) {
+			if (numowned < 0) {
 				largecardshine.SetActive(false);
 				LeanTween.alpha(largecard,0.1f,0.01f).setEaseOutQuint();
-			} else if (whatever > 0) {
+			} else if (numowned > 0) {
 				LeanTween.alpha(largecard,1f,0.01f).setEaseOutQuint();
-			} else if (whatever == 0) {
+			} else if (numowned == 0) {
 				LeanTween.alpha(largecard,0.75f,0.01f).setEaseOutQuint();
 			}
 			LeanTween.alpha(cardbg1,0.5f,0.5f).setEaseOutQuint();
 			LeanTween.alpha(cardbg2,0.5f,0.5f).setEaseOutQuint();
 			LeanTween.alpha(blackbg,1f,0.5f).setEaseOutQuint();
 
-			setLargeCardText(whatever);
+			setLargeCardText(numowned);
 		}
 	}
 
@@ -800,8 +800,8 @@ public class CardSceneController : MonoBehaviour {
 	}
 
 	private void setLargeCardArt(int cardindex) {
-		int whatever = cardstatus[cardindex];
-		if (whatever == 0) {
+		int numowned = cardstatus[cardindex];
+		if (numowned == 0) {
 			largecardimg.sprite = blanklargecardsprite;
 			largecardimg.color = new Color(0f,0f,0f,1f);
 		} else {
@@ -810,11 +810,11 @@ public class CardSceneController : MonoBehaviour {
 		}
 		LeanTween.cancel(largecard);
 		LeanTween.scale(largecard,new Vector3(1f,1f,1f),0.5f).setEaseOutQuint();
-		if (whatever < 0) {
+		if (numowned < 0) {
 			LeanTween.alpha(largecard,0.25f,0.01f).setEaseOutQuint();
-		} else if (whatever > 0) {
+		} else if (numowned > 0) {
 			LeanTween.alpha(largecard,1f,0.01f).setEaseOutQuint();
-		} else if (whatever == 0) {
+		} else if (numowned == 0) {
 			LeanTween.alpha(largecard,0.75f,0.01f).setEaseOutQuint();
 		}
 	}
@@ -1201,13 +1201,13 @@ public class CardSceneController : MonoBehaviour {
 
 	//openable card functions
 	private void pickRandomCards() {
-		int[] whatever = new int[50];
+		int[] cardindexes = new int[50];
 		for (int i = 0; i < 50; i++) {
-			whatever[i] = i;
+			cardindexes[i] = i;
 		}
-		whatever = ShuffleArray(whatever);
+		cardindexes = ShuffleArray(cardindexes);
 		for (int i = 0; i < 4; i++) {
-			boughtcards[i] = whatever[i];
+			boughtcards[i] = cardindexes[i];
 			logMessage("Player got card #"+(boughtcards[i]+1)+" from sack!");
 			int rolled = UnityEngine.Random.Range(0, 500);
 			bool goldenate = false;
@@ -1222,7 +1222,7 @@ public class CardSceneController : MonoBehaviour {
 			}
 			oscs_all[i].golden = goldenate;
 			opcsprs[i].sprite = alllargespriterefs[boughtcards[i]];
-			opcnums[i].text = (whatever[i]+1).ToString();
+			opcnums[i].text = (cardindexes[i]+1).ToString();
 			cardstatus[boughtcards[i]]++;
 			if (cardstatus[boughtcards[i]] == 0) { //roll over
 				cardstatus[boughtcards[i]] = 1; //always get a card!!!
@@ -1709,11 +1709,11 @@ public class CardSceneController : MonoBehaviour {
 		AchievementSetter.setAchievement("CARD_SACK");
 		multipurchase_opened_sacks = 0; //spawn new cards.
 		bagsfx[8].Play();
-		var cointpemission = coinp.emission;
+		var coinpemission = coinp.emission;
 		if (GlobalVariables.testScreenRatio() == 1610) {
 			coinp.transform.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(-25,0,0);
 		}
-		cointpemission.rateOverTime = 10f;
+		coinpemission.rateOverTime = 10f;
 		LeanTween.value(currency_toots,currency_toots - (pack_cost*multipurchase_chosenpacks), 1.5f).setOnUpdate(
 		(float val) =>
 		{
