@@ -780,9 +780,9 @@ public class SaverLoader : MonoBehaviour
 		for (int i = 0; i < intarray.Length; i++)
 		{
 			int temp = intarray[i];
-			int j = UnityEngine.Random.Range(i, intarray.Length);
-			intarray[i] = intarray[j];
-			intarray[j] = temp;
+			int randomIndex = UnityEngine.Random.Range(i, intarray.Length);
+			intarray[i] = intarray[randomIndex];
+			intarray[randomIndex] = temp;
 		}
 		return intarray;
 	}
