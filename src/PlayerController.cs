@@ -235,8 +235,8 @@ public class PlayerController : MonoBehaviour
 		Vector3 currpos = my_playerdot.transform.localPosition;
 		// Each call covers a fixed fraction of the remaining distance, 0.7 minus mouse_smoothing ×
 		// 0.0066; smoothing 50 gives 0.37.
-		float magic_number = 0.7f - GlobalVariables.localsettings.mouse_smoothing * 0.0066f;
-		Vector3 smoothvec = (mover - currpos) * (magic_number);
+		float smooth_fraction = 0.7f - GlobalVariables.localsettings.mouse_smoothing * 0.0066f;
+		Vector3 smoothvec = (mover - currpos) * (smooth_fraction);
 		my_playerdot.transform.localPosition = currpos + smoothvec;
     }
 
@@ -256,8 +256,6 @@ public class PlayerController : MonoBehaviour
     		// silences it.
     		setPuppetShake(false);
     		playing_note = false;
-    		playing_note = false;
-    		setPuppetShake(false);
     	}
     	if (!playing_note) {
     		// With no note playing the volume drops by 18 per second, so from 1 it reaches 0 in
@@ -326,10 +324,10 @@ public class PlayerController : MonoBehaviour
     	return keyval;
     }
 
-    void setPuppetBreath(bool hasbreath) {
+    void setPuppetBreath(bool isoutofbreath) {
     	// Copies the argument straight into the puppet's outofbreath flag, so true shows the
     	// out-of-breath face.
-    	my_puppet.outofbreath = hasbreath;
+    	my_puppet.outofbreath = isoutofbreath;
     	my_puppet.applyFaceTex();
     }
 
