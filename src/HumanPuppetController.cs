@@ -346,8 +346,8 @@ public class HumanPuppetController : MonoBehaviour {
 		
 		
 		
-		float invvp = (vp + 1f) * 0.5f;
-		normvp += (invvp - normvp) * Time.deltaTime * 10f;
+		float trombpos = (vp + 1f) * 0.5f;
+		normvp += (trombpos - normvp) * Time.deltaTime * 10f;
 		
 		if(outofbreath) {
 			spinex = 0f;

@@ -18,7 +18,7 @@ public class TESTLeaderboards : MonoBehaviour
         Invoke("startdelayed", 1);
         if (SteamManager.Initialized)
         {
-            string yo = SteamFriends.GetPersonaName();
+            string personaname = SteamFriends.GetPersonaName();
         }
     }
 

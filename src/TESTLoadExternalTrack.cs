@@ -21,10 +21,10 @@ public class TESTLoadExternalTrack : MonoBehaviour
     //----------
     void findExternalTracks(){
         var allDirectories = Directory.GetDirectories(Application.streamingAssetsPath + "/customtracks/");
-        int x = 0;
+        int counter = 0;
         foreach (string directory in allDirectories){
-            loadExternalTrack(directory, x);
-            x = GlobalVariables.trackdata_custom.Count;
+            loadExternalTrack(directory, counter);
+            counter = GlobalVariables.trackdata_custom.Count;
         }
         Debug.Log("All external songs loaded ("+GlobalVariables.alltrackslist_custom.Count+" tracks total)");
     }

@@ -72,9 +72,9 @@ public class TrombonePuppetController : MonoBehaviour
         {
             vshakeoffset = Mathf.Sin(sintimer) * 0.75f;
         }
-        var svp = (vp + 1f) * 0.5f;
+        var trombpos = (vp + 1f) * 0.5f;
 
-        p_tube.transform.localPosition = new Vector3(0.164f, -0.374f, 1.2f + (1.68f * svp));
+        p_tube.transform.localPosition = new Vector3(0.164f, -0.374f, 1.2f + (1.68f * trombpos));
         p_body.transform.localEulerAngles = new Vector3(-90f - vp * 15f, 64f, 0f);
         p_parent.transform.localEulerAngles = new Vector3(vp * -21f, 0f, vshakeoffset);
     }
