@@ -53,13 +53,13 @@ public class IntroController : MonoBehaviour {
 		LeanTween.moveLocal(bgpattern, new Vector3(-408.9f, -358f, 0f), 15f).setEase(LeanTweenType.linear).setLoopClamp();
 		
 		
-		RectTransform rum = titletop.GetComponent<RectTransform>();
-		RectTransform rtt = titlebottom.GetComponent<RectTransform>();
+		RectTransform titletoprect = titletop.GetComponent<RectTransform>();
+		RectTransform titlebottomrect = titlebottom.GetComponent<RectTransform>();
 		
-		rum.anchoredPosition3D = new Vector3(1540f, 760f, 0f);
-		rtt.anchoredPosition3D = new Vector3(1661f, 102f, 0f);
+		titletoprect.anchoredPosition3D = new Vector3(1540f, 760f, 0f);
+		titlebottomrect.anchoredPosition3D = new Vector3(1661f, 102f, 0f);
 		
-		rtt = null;
+		titlebottomrect = null;
 		
 		btn_start.transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
 		btn_quit.transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
