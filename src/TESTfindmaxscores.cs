@@ -43,10 +43,10 @@ public class TESTfindmaxscores : MonoBehaviour
         string chart_path = leveldata_path + filename + ".tmb";
         if(File.Exists(chart_path)){
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream connection = File.Open(chart_path,FileMode.Open);
-            SavedLevel loaded_level = (SavedLevel) bf.Deserialize(connection);
-            connection.Close();
-            connection = null;
+            FileStream file = File.Open(chart_path,FileMode.Open);
+            SavedLevel loaded_level = (SavedLevel) bf.Deserialize(file);
+            file.Close();
+            file = null;
 
             leveldata.Clear();
             leveldata = loaded_level.savedleveldata;
