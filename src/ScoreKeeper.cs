@@ -43,9 +43,9 @@ public class ScoreKeeper
 		string chart_path = Application.streamingAssetsPath + "/leveldata/" + track + ".tmb";
 		if (File.Exists(chart_path))
 		{
-			using (FileStream connection = File.Open(chart_path, FileMode.Open))
+			using (FileStream file = File.Open(chart_path, FileMode.Open))
 			{
-				leveldata = ((SavedLevel)new BinaryFormatter().Deserialize(connection)).savedleveldata;
+				leveldata = ((SavedLevel)new BinaryFormatter().Deserialize(file)).savedleveldata;
 			}
 		}
 		float perfect_multiplier = 0f;
